@@ -1,0 +1,5 @@
+public enum ItemRarity
+{
+	epic = 2,
+	legendary = 3
+}

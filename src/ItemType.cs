@@ -1,0 +1,7 @@
+public enum ItemType
+{
+	shard = 8,
+	rune = 500,
+	egg = 700,
+	schematic = 701
+}
