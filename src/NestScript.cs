@@ -102,9 +102,7 @@ public class NestScript : MonoBehaviour
 		}
 		TextScript.ShowTempLabel("Thank you!  Your Beasts have recovered.", 2f);
 		PrimaryData._gems.SubtractNumber(new IdleNumber(5));
-		// This loop clears ForestScript.Heroes, but the rest of this screen reads
-		// NestScript.Heroes.
-		foreach (HeroData heroData in ForestScript.Heroes)
+		foreach (HeroData heroData in NestScript.Heroes)
 		{
 			heroData.secondsToRecover = 0f;
 		}
