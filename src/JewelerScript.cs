@@ -77,14 +77,14 @@ public class JewelerScript : MonoBehaviour
         return new IdleNumber(sum);
     }
     public static double maxUpgradeNumber(Item item) {
-        if (!PrimaryData._gold.IsGreaterThanOrEqualTo(new IdleNumber(item.ValueAtBonus(item.bonusLevel + 1))))
+        if (!PrimaryData._gold.IsGreaterThanOrEqualTo(new IdleNumber(item.ValueAtBonus(item.bonusLevel))))
         {
             return 0;
         }
         double max = 0;
         // The loop runs while gold covers the accumulated cost and the cap allows another step,
         // adding one level's cost each pass; the result counts passes.
-        for (double gold = 0; (item.bonusLevel + max < MaxUpgradeLevel() && PrimaryData._gold.IsGreaterThanOrEqualTo(new IdleNumber(gold))); gold += item.ValueAtBonus(item.bonusLevel + max - 1), max++)
+        for (double gold = item.ValueAtBonus(item.bonusLevel); (item.bonusLevel + max < MaxUpgradeLevel() && PrimaryData._gold.IsGreaterThanOrEqualTo(new IdleNumber(gold))); max++, gold += item.ValueAtBonus(item.bonusLevel + max))
         {
         }
         return max;
