@@ -585,6 +585,11 @@ public class StoryScript : MonoBehaviour
 				numFights++;
 			}
 
+			// The old party goes too, so timeline 12's single slot leaves a one-hero party.
+			PrimaryData.hero1 = PrimaryData.hero2 = PrimaryData.hero3 = PrimaryData.hero4 = null;
+			for(int s = 1; s < 5; s++)
+				TownScript.SetHero(null, s);
+
 			//Random Team
 			for(int i = 1; i < 5; i++)
 			{
