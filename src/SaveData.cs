@@ -79,6 +79,14 @@ public class SaveData
 		SaveData s = JsonUtility.FromJson<SaveData>(File.ReadAllText(FileName()));
 		s.Sync(true);
 		List<HeroData> owned = s.Owned();
+		// Pictures are art, not progress: every hero takes its class's sprites again.
+		foreach (HeroData[] heroes in new HeroData[][] { owned.ToArray(), s.TavernVisitingHeroes, s.ForestVisitingHeroes, s.GraveyardVisitingHeroes, s.FactoryVisitingHeroes, s.NestVisitingHeroes })
+		{
+			foreach (HeroData hero in heroes ?? new HeroData[0])
+			{
+				hero?.SetClass(hero.classNum);
+			}
+		}
 		HeroData[] h = Array.ConvertAll(s.HeroSlots, i => i < 0 ? null : owned[i]);
 		PrimaryData.hero1 = h[0];
 		PrimaryData.hero2 = h[1];
