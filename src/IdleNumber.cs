@@ -66,7 +66,7 @@ public class IdleNumber
 		for (int i = 0; i < units.Length; i++)
 		{
 			double d = Math.Pow(1000, i + 1);
-			if (a < d * 1000)
+			if (Math.Round(a / d, 2) < 1000)
 				return (number / d).ToString("0.00", CultureInfo.InvariantCulture) + units[i];
 		}
 		return number.ToString("0.00e0", CultureInfo.InvariantCulture);
