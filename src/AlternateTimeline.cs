@@ -70,7 +70,7 @@ public class AlternateTimeline
 		case 1001:
 			return "Winter: trade presents at the Seasonal Shop for Winter equipment, the Holiday Teddy and Sinterklaas.";
 		default:
-			return TimelineName(timelineID);
+			return TimelineName(timelineID) + ": " + TMModifier() + "x TM.";
 		}
 	}
 
