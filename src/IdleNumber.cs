@@ -9,10 +9,6 @@ public class IdleNumber
 {
 	public double number;
 
-	public IdleNumber()
-	{
-	}
-
 	public IdleNumber(double n)
 	{
 		number = n;
@@ -41,11 +37,6 @@ public class IdleNumber
 	public void SubtractNumber(double n)
 	{
 		number -= n;
-	}
-
-	public void AddNumber(IdleNumber n)
-	{
-		number += n.number;
 	}
 
 	public void AddNumber(double n)

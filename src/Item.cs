@@ -51,10 +51,6 @@ public class Item
 		("of the Bulwark", 3, 12, 2, 6), ("of Vigor", 3, 18, 0, 30), ("of Evasion", 3, 25, 3, 6)
 	};
 
-	public Item()
-	{
-	}
-
 	public Item(string name, string prefix, string suffix, Color spriteColor, int type, int itemLevel)
 	{
 		_name = name;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine
@@ -22,15 +21,8 @@ namespace UnityEngine
 		}
 
 		public static Color white => new Color(1f, 1f, 1f);
-		public static Color black => new Color(0f, 0f, 0f);
 		public static Color red => new Color(1f, 0f, 0f);
-		public static Color green => new Color(0f, 1f, 0f);
-		public static Color blue => new Color(0f, 0f, 1f);
-		public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f);
-		public static Color cyan => new Color(0f, 1f, 1f);
-		public static Color magenta => new Color(1f, 0f, 1f);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 	}
 
 	public struct Vector2
@@ -56,7 +48,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public static class Debug
@@ -97,18 +88,11 @@ namespace UnityEngine
 	// constructor is made without running one.
 	public static class JsonUtility
 	{
-		static readonly JsonSerializerOptions Compact = Options(false), Pretty = Options(true);
-
-		static JsonSerializerOptions Options(bool indented)
+		static readonly JsonSerializerOptions Options = new JsonSerializerOptions
 		{
-			return new JsonSerializerOptions
-			{
-				IncludeFields = true,
-				WriteIndented = indented,
-				NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
-				TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
-			};
-		}
+			IncludeFields = true,
+			TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
+		};
 
 		static void FieldsOnly(JsonTypeInfo info)
 		{
@@ -130,14 +114,14 @@ namespace UnityEngine
 			}
 		}
 
-		public static string ToJson(object obj, bool prettyPrint = false)
+		public static string ToJson(object obj)
 		{
-			return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Compact);
+			return JsonSerializer.Serialize(obj, obj.GetType(), Options);
 		}
 
 		public static T FromJson<T>(string json)
 		{
-			return JsonSerializer.Deserialize<T>(json, Compact);
+			return JsonSerializer.Deserialize<T>(json, Options);
 		}
 	}
 }

@@ -14,9 +14,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static double clock;
 
-		// The objects at the root of the scene, in order.
-		public static IReadOnlyList<GameObject> Roots => roots;
-
 		// One frame of dt seconds: Awake for scripts not yet awake, Start once before the first
 		// Update, Update on every enabled script active in the scene, then the due Destroys.
 		// Scripts added during the frame start in the next one.
@@ -24,7 +21,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt;
 			clock += dt;
-			Time.time = (float)clock;
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
 			foreach (GameObject g in roots.ToArray())
 			{
@@ -72,7 +68,6 @@ namespace UnityEngine
 			pending.Clear();
 			clock = 0;
 			Time.deltaTime = 0f;
-			Time.time = 0f;
 		}
 
 		static bool Runs(MonoBehaviour b)

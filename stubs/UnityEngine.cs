@@ -52,11 +52,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return Alive(o);
-		}
-
 		public override bool Equals(object other)
 		{
 			return ReferenceEquals(this, other) || other is null && destroyed;
@@ -75,10 +70,6 @@ namespace UnityEngine
 
 		// Engine components that the unshipped layout would hold: added blank on first request.
 		static readonly Type[] LayoutComponents = { typeof(UI.Text), typeof(UI.Image), typeof(UI.Button), typeof(UI.Dropdown), typeof(Animator) };
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		// A new object starts active at the root of the scene.
 		public GameObject(string name) : this(name, true)
@@ -165,11 +156,6 @@ namespace UnityEngine
 			Send(methodName, new object[0]);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			Send(methodName, new[] { value });
-		}
-
 		void Send(string methodName, object[] args)
 		{
 			foreach (Component c in components.ToArray())
@@ -201,10 +187,6 @@ namespace UnityEngine
 			return go.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return go.GetComponent(type);
-		}
 	}
 
 	public class Transform : Component, IEnumerable
@@ -212,23 +194,10 @@ namespace UnityEngine
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Transform parent { get => parentT; set => SetParent(value); }
-		public int childCount => children.Count;
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		// A snapshot, so children may be destroyed or moved while iterating.
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		// There are no positions here, so worldPositionStays changes nothing. An object from
