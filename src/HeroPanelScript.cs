@@ -146,7 +146,7 @@ public class HeroPanelScript : MonoBehaviour
 	{
 		GameObject list = (GameObject)Instantiate(Resources.Load("ItemListPrefab"));
 		list.transform.SetParent(GameObject.Find("Canvas").transform, false);
-		list.transform.GetComponent<ItemListScript>().SetInventory(InventoryScript.inventory.Where(x => x.isEquipment()).ToList(), 1, this);
+		list.transform.GetComponent<ItemListScript>().SetInventory(InventoryScript.inventory.Where(x => x.isEquipment() || x.type == (int)ItemType.rune).ToList(), 1, this);
 	}
 
 	public void ClickClose()

@@ -78,7 +78,8 @@ public class ListItemScript : MonoBehaviour
 		}
 	}
 
-	// The item takes its type's slot; a worn item there goes back to the inventory.
+	// The item takes its type's slot (runes too, which the Jeweler levels where worn); a worn item
+	// there goes back to the inventory.
 	void Equip(HeroData h)
 	{
 		Item old;
@@ -88,6 +89,7 @@ public class ListItemScript : MonoBehaviour
 		case 2: old = h.armor; h.armor = item; break;
 		case 3: old = h.helm; h.helm = item; break;
 		case 4: old = h.shield; h.shield = item; break;
+		case (int)ItemType.rune: old = h.rune; h.rune = item; break;
 		default: old = h.boots; h.boots = item; break;
 		}
 		InventoryScript.inventory.Remove(item);

@@ -196,5 +196,13 @@ public class HeroPanelTests
 		Assert.Equal(new[] { "Iron Ore", "Club" }, InventoryScript.inventory.Select(i => i._name));
 		Assert.Equal(1, old.location);
 		Assert.Null(GameObject.Find("ItemListPrefab(Clone)"));
+
+		Item rune = new Item("Rune", "", "", Color.white, (int)ItemType.rune, 1);
+		InventoryScript.AddItem(rune, false);
+		panel.ClickEquip();
+		EngineLoop.RunFrame(0f);
+		Scene.Find("ItemListPrefab(Clone)").transform.Find("List/Grid").Cast<Transform>().Single(t => Scene.Text(t.gameObject, "Text") == "Rune").GetComponent<ListItemScript>().Click();
+		Assert.Same(rune, hero.rune);
+		Assert.Same(sword, hero.weapon);
 	}
 }
