@@ -29,6 +29,7 @@ static class Program
 				switch (words[0])
 				{
 				case "quit":
+					EngineLoop.Quit();
 					return;
 				case "frame":
 					Frames(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
@@ -49,6 +50,7 @@ static class Program
 				Console.WriteLine("Bad command: " + line + " (" + e.Message + ")");
 			}
 		}
+		EngineLoop.Quit();
 	}
 
 	static void Frames(float seconds)

@@ -60,6 +60,12 @@ public class TownScript : MonoBehaviour
 		PassTime(Time.deltaTime);
 	}
 
+	// Unity sends this when the player quits; purchases and upgrades that do not save are kept.
+	void OnApplicationQuit()
+	{
+		new SaveData().Save();
+	}
+
 	/// <summary>
 	/// Counts the visitor timers and every owned hero's recovery down, none below 0, and trains.
 	/// The building screens only display these timers. Also used for the time away from a save.

@@ -57,6 +57,20 @@ namespace UnityEngine
 			}
 		}
 
+		// The player quits: OnApplicationQuit on every script of the scene's active objects.
+		public static void Quit()
+		{
+			List<MonoBehaviour> live = new List<MonoBehaviour>();
+			foreach (GameObject g in roots.ToArray())
+			{
+				Collect(g, live);
+			}
+			foreach (MonoBehaviour b in live)
+			{
+				Call(b, "OnApplicationQuit");
+			}
+		}
+
 		// Empties the scene (its objects count as destroyed), the pending Destroys and the clock.
 		public static void Reset()
 		{

@@ -76,6 +76,24 @@ public class SaveTests
 		Assert.True(TrainingScript.hero1.percentToTP < 0.01f);
 	}
 
+	[Fact]
+	public void QuittingSavesAnUpgradeThatDidNotSave()
+	{
+		Scene.NewGame();
+		StoryScript.SetFirstTutorialsTrue();
+		PrimaryData._gold = new IdleNumber(1e6);
+		Scene.Open("TavernPrefab").GetComponent<TavernScript>().ClickUpgrade();
+		EngineLoop.RunFrame(0f);
+		Scene.Find("TavernUpgradePrefab(Clone)").GetComponent<TavernUpgradeScript>().UpgradeStools();
+		double gold = PrimaryData._gold.toDouble();
+		EngineLoop.Quit();
+
+		Restart();
+		Assert.Equal(2, TavernScript.StoolLevel);
+		Assert.Equal(gold, PrimaryData._gold.toDouble());
+		Assert.True(gold < 1e6);
+	}
+
 	// Sets the saved file's SaveTime; gives the save without it.
 	static string Saved(DateTime saveTime)
 	{
