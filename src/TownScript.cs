@@ -117,6 +117,13 @@ public class TownScript : MonoBehaviour
 		GlobalClickBuilding("IAPStorePrefab");
 	}
 
+	public void ClickStorage()
+	{
+		GameObject list = (GameObject)Instantiate(Resources.Load("ItemListPrefab"));
+		list.transform.SetParent(transform, false);
+		list.transform.GetComponent<ItemListScript>().SetInventory(StorageScript.inventory, 5, null);
+	}
+
 	public static void GlobalSetTimelineData()
 	{
 		AlternateTimeline.timelineA = AlternateTimeline.currentTimelineA > 0 ? new AlternateTimeline(AlternateTimeline.currentTimelineA) : null;

@@ -228,14 +228,13 @@ public class ItemScreenTests
 	[InlineData(false, "1/1", 9)]
 	public void StorageStacksConsumablesAndCanShowOnePage(bool paged, string page, int rows)
 	{
-		Scene.NewGame();
+		GameObject canvas = Scene.NewGame();
 		Settings.PagedStorage = paged;
 		foreach (string spec in "Potion/600,Tablet/601,Potion/600,Tablet/601,Potion/600".Split(',').Concat(Enumerable.Repeat("Boots/9", 7)))
 			StorageScript.inventory.Add(Inv(spec));
-		GameObject l = (GameObject)Object.Instantiate(Resources.Load("ItemListPrefab"));
-		l.transform.SetParent(GameObject.Find("Canvas").transform, false);
-		l.GetComponent<ItemListScript>().SetInventory(StorageScript.inventory, 5, null);
+		canvas.GetComponent<TownScript>().ClickStorage();
 		EngineLoop.RunFrame(0f);
+		GameObject l = Scene.Find("ItemListPrefab(Clone)");
 		Assert.Equal(page, Scene.Text(l, "PageText"));
 		Assert.Equal(rows, Rows(l).Count);
 		Assert.Equal(new[] { "x3", "x2", "" }, Rows(l).Take(3).Select(r => Scene.Text(r.gameObject, "CountText")));
