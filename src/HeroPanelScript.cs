@@ -95,11 +95,17 @@ public class HeroPanelScript : MonoBehaviour
 		Finish();
 	}
 
-	// A visitor joins the party as a free guest; for a bed hero this is "Release".
+	// A visitor joins the party as a free guest; for a bed hero this is "Release", refused while
+	// the hero is in the party or training, where the refunded equipment would stay on.
 	public void ClickOneTimeHire()
 	{
 		if (tavernBedObject != null)
 		{
+			if (PrimaryData.HeroList().Contains(hero) || hero.training)
+			{
+				TextScript.ShowTempLabel(hero.training ? "This Hero is training!" : "This Hero is in your party!", 2f);
+				return;
+			}
 			GameObject fire = (GameObject)Instantiate(Resources.Load("FirePrefab"));
 			fire.transform.SetParent(GameObject.Find("Canvas").transform, false);
 			fire.transform.GetComponent<FireScript>().SetHero(hero, tavernBuildingObject);
@@ -144,6 +150,11 @@ public class HeroPanelScript : MonoBehaviour
 
 	public void ClickEquip()
 	{
+		if (tavernObject != null)
+		{
+			TextScript.ShowTempLabel("Recruit this Hero first!", 2f);
+			return;
+		}
 		GameObject list = (GameObject)Instantiate(Resources.Load("ItemListPrefab"));
 		list.transform.SetParent(GameObject.Find("Canvas").transform, false);
 		list.transform.GetComponent<ItemListScript>().SetInventory(InventoryScript.inventory.Where(x => x.isEquipment() || x.type == (int)ItemType.rune).ToList(), 1, this);

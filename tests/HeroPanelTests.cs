@@ -63,7 +63,7 @@ public class HeroPanelTests
 	[Theory]
 	[InlineData(99, 0, "Not enough gold!")]
 	[InlineData(1000, 2, "No room for another recruit!")]
-	public void RecruitRefusedChangesNothing(int gold, int bedsTaken, string message)
+	public void RecruitAndEquipRefusedChangeNothing(int gold, int bedsTaken, string message)
 	{
 		Scene.NewGame();
 		StoryScript.SetFirstTutorialsTrue();
@@ -75,10 +75,16 @@ public class HeroPanelTests
 		PrimaryData._gold = new IdleNumber(gold);
 		tavern.GetComponent<TavernScript>().ClickVisitingHero(1);
 		EngineLoop.RunFrame(0f);
-		Scene.Find("CharacterPanelPrefab(Clone)").GetComponent<HeroPanelScript>().ClickRecruit();
+		HeroPanelScript panel = Scene.Find("CharacterPanelPrefab(Clone)").GetComponent<HeroPanelScript>();
+		Item sword = new Item("Sword", "", "", Color.white, 1, 1);
+		InventoryScript.AddItem(sword, false);
+		panel.ClickEquip();
+		panel.ClickRecruit();
 		EngineLoop.RunFrame(0f);
 
-		Assert.Equal(new[] { message }, Scene.Dialogs());
+		Assert.Equal(new[] { "Recruit this Hero first!", message }, Scene.Dialogs());
+		Assert.Null(GameObject.Find("ItemListPrefab(Clone)"));
+		Assert.Equal(new[] { sword }, InventoryScript.inventory);
 		Assert.Equal(gold, PrimaryData._gold.toDouble());
 		Assert.Equal(bedsTaken, TavernScript.Heroes.Count);
 		Assert.Same(hero, TavernScript.visitingHeroes[0]);
@@ -150,11 +156,23 @@ public class HeroPanelTests
 	}
 
 	[Fact]
-	public void ReleaseRefundsEquipmentAndRemovesTheHero()
+	public void ReleaseRefundsEquipmentAndRemovesTheHeroUnlessInThePartyOrTraining()
 	{
 		HeroData hero = HeroData.RandomHero(1, false);
 		hero.weapon = new Item("Sword", "", "", Color.white, 1, 1);
 		var (tavern, _, panel) = BedPanel(hero);
+		PrimaryData.hero2 = hero;
+		panel.ClickOneTimeHire();
+		PrimaryData.hero2 = null;
+		TrainingScript.SetHero(hero, 1);
+		panel.ClickOneTimeHire();
+		EngineLoop.RunFrame(0f);
+		Assert.Equal(new[] { "This Hero is in your party!", "This Hero is training!" }, Scene.Dialogs());
+		Assert.Null(GameObject.Find("FirePrefab(Clone)"));
+		Assert.Equal(new[] { hero }, TavernScript.Heroes);
+		Assert.Empty(InventoryScript.inventory);
+
+		TrainingScript.RemoveHero(hero);
 		panel.ClickOneTimeHire();
 		EngineLoop.RunFrame(0f);
 		Assert.Null(GameObject.Find("CharacterPanelPrefab(Clone)"));
