@@ -15,7 +15,9 @@ static class Program
 	static void Main()
 	{
 		new GameObject("LocalizationManager").AddComponent<LocalizationManager>();
-		new GameObject("Canvas").AddComponent<TownScript>();
+		GameObject canvas = new GameObject("Canvas");
+		canvas.AddComponent<TownScript>();
+		canvas.transform.Find("MapButton/Text").gameObject.AddComponent<LocalizationUIText>().key = "Map";
 		EngineLoop.RunFrame(0f);
 		Console.WriteLine("Game started. Commands: click OBJECT METHOD [ARG], frame [SECONDS], show [OBJECT], quit");
 		string line;

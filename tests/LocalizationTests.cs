@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class LocalizationTests
@@ -17,27 +16,16 @@ public class LocalizationTests
 	}
 
 	[Fact]
-	public void LabelGetsItsTextAtStart()
+	public void SavedLanguageIsLoadedAtStartAndLabelsShowIt()
 	{
-		Scene.NewGame();
-		LocalizationManager.instance.LoadLocalizedText("Spanish");
-		GameObject label = new GameObject("Label");
-		label.AddComponent<LocalizationUIText>().key = "Map";
-		EngineLoop.RunFrame(0f);
-		Assert.Equal("Mapa", label.GetComponent<Text>().text);
-	}
-
-	[Fact]
-	public void SavedLanguageIsLoadedAtStart()
-	{
-		Scene.NewGame();
+		Assert.Equal("Map", Scene.Text(Scene.NewGame(), "MapButton/Text"));
 		LocalizationManager.instance.currentLanguageID = LocalizationManager.SPANISH;
 		new SaveData().Save();
 		Scene.ResetStatics();
 		EngineLoop.Reset();
-		Scene.Start();
+		GameObject canvas = Scene.Start();
 		Assert.Equal(LocalizationManager.SPANISH, LocalizationManager.instance.currentLanguageID);
-		Assert.Equal("Mapa", LocalizationManager.instance.GetText("Map"));
+		Assert.Equal("Mapa", Scene.Text(canvas, "MapButton/Text"));
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// The host's part in tests: a fresh process's statics, the scene as Unity loads it (a Canvas with
-/// TownScript and a LocalizationManager), frames, and reads of what a player sees.
+/// TownScript and the Map button's label, and a LocalizationManager), frames, and reads of what a player sees.
 /// </summary>
 public static class Scene
 {
@@ -35,6 +35,7 @@ public static class Scene
 		new GameObject("LocalizationManager").AddComponent<LocalizationManager>();
 		GameObject canvas = new GameObject("Canvas");
 		canvas.AddComponent<TownScript>();
+		canvas.transform.Find("MapButton/Text").gameObject.AddComponent<LocalizationUIText>().key = "Map";
 		EngineLoop.RunFrame(0f);
 		return canvas;
 	}
