@@ -15,7 +15,8 @@ namespace UnityEngine
 		static double clock;
 
 		// One frame of dt seconds: Awake for scripts not yet awake, Start once before the first
-		// Update, Update on every enabled script active in the scene, then the due Destroys.
+		// Update, Update on every enabled script active in the scene (an exception in either is
+		// logged), then the due Destroys.
 		// Scripts added during the frame start in the next one.
 		public static void RunFrame(float dt)
 		{
@@ -38,14 +39,14 @@ namespace UnityEngine
 				if (Runs(b) && !b.started)
 				{
 					b.started = true;
-					Call(b, "Start");
+					Run(b, "Start");
 				}
 			}
 			foreach (MonoBehaviour b in live)
 			{
 				if (Runs(b) && b.started)
 				{
-					Call(b, "Update");
+					Run(b, "Update");
 				}
 			}
 			Predicate<(Object obj, double due)> isDue = p => p.due <= clock + 1e-6;
@@ -105,6 +106,19 @@ namespace UnityEngine
 			foreach (Transform child in g.transform.children)
 			{
 				Collect(child.go, list);
+			}
+		}
+
+		// As Unity does, a script's exception is written to the console and the frame goes on.
+		static void Run(MonoBehaviour b, string name)
+		{
+			try
+			{
+				Call(b, name);
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e);
 			}
 		}
 
