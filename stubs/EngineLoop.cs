@@ -22,11 +22,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt;
 			clock += dt;
-			List<MonoBehaviour> live = new List<MonoBehaviour>();
-			foreach (GameObject g in roots.ToArray())
-			{
-				Collect(g, live);
-			}
+			List<MonoBehaviour> live = Live();
 			foreach (MonoBehaviour b in live)
 			{
 				if (!b.destroyed && b.go.activeInHierarchy)
@@ -61,12 +57,7 @@ namespace UnityEngine
 		// The player quits: OnApplicationQuit on every script of the scene's active objects.
 		public static void Quit()
 		{
-			List<MonoBehaviour> live = new List<MonoBehaviour>();
-			foreach (GameObject g in roots.ToArray())
-			{
-				Collect(g, live);
-			}
-			foreach (MonoBehaviour b in live)
+			foreach (MonoBehaviour b in Live())
 			{
 				Call(b, "OnApplicationQuit");
 			}
@@ -88,6 +79,17 @@ namespace UnityEngine
 		static bool Runs(MonoBehaviour b)
 		{
 			return !b.destroyed && b.enabled && b.go.activeInHierarchy;
+		}
+
+		// The scripts of the scene's active objects, as they stand now.
+		static List<MonoBehaviour> Live()
+		{
+			List<MonoBehaviour> live = new List<MonoBehaviour>();
+			foreach (GameObject g in roots.ToArray())
+			{
+				Collect(g, live);
+			}
+			return live;
 		}
 
 		static void Collect(GameObject g, List<MonoBehaviour> list)
