@@ -507,11 +507,17 @@ public class StoryScript : MonoBehaviour
 
 		atla = new AlternateTimeline(AlternateTimeline.currentTimelineA);
 
-		// atlb keeps its earlier value when the statue level allows only one picker.
+		// atlb keeps its earlier value when the statue level allows only one picker, unless A now
+		// repeats it: then it is dropped, as a drawn B equal to A is.
 		if(PrimaryData.StatueLevelTimelinePicker > 1)
 		{
 			atlb = new AlternateTimeline(AlternateTimeline.currentTimelineB);
 			
+		}
+		else if(atlb != null && atlb.timelineID == atla.timelineID)
+		{
+			atlb = null;
+			AlternateTimeline.currentTimelineB = -1;
 		}
 
 		string text = "Alternate Timeline\n\n";

@@ -15,15 +15,15 @@ public class StoryTests
 		return s;
 	}
 
-	// A second rebirth (timeline choice) with the offer queue 3 then 12.
-	static GameObject Rebirth(int pickers)
+	// A second rebirth (timeline choice) with the offer queue 3 (with offeredB) then 12.
+	static GameObject Rebirth(int pickers, int offeredB = -1)
 	{
 		Scene.NewGame();
 		PrimaryData.timesRebirthed = 2;
 		PrimaryData.StatueLevelTimelinePicker = pickers;
 		PrimaryData.seasonalCurrency = new IdleNumber(2);
 		AlternateTimeline.nextTimelineA = 3;
-		AlternateTimeline.nextTimelineB = -1;
+		AlternateTimeline.nextTimelineB = offeredB;
 		AlternateTimeline.nextTimelineA2 = 12;
 		AlternateTimeline.nextTimelineB2 = -1;
 		return Story(StoryScript.RANDOM_REBIRTH);
@@ -156,6 +156,19 @@ public class StoryTests
 		Assert.Contains("Strangers' Path", offer);
 		Assert.Contains("Crimson Era", offer);
 		Assert.Contains("Rewards: 2.5x TM", offer);
+	}
+
+	[Fact]
+	public void OnePickerDropsTheOfferedSecondTimelineThatThePickRepeats()
+	{
+		GameObject s = Rebirth(1, 1);
+		StoryScript ss = s.GetComponent<StoryScript>();
+		ss.SetTimelinePickers();
+		Assert.Contains("Rewards: 1.25x TM", Scene.Text(s, "ButtonAlternateOption/Text"));
+		ss.ClickAlternateTimeline();
+		Assert.Equal(1, AlternateTimeline.currentTimelineA);
+		Assert.Null(AlternateTimeline.timelineB);
+		Assert.Equal(-1, AlternateTimeline.currentTimelineB);
 	}
 
 	[Theory]
