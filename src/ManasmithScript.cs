@@ -104,8 +104,8 @@ public class ManasmithScript : MonoBehaviour
         }
         if (liPrefab == null)
         {
-            // One hidden template is cloned for every row instead of loading the prefab each time.
-            liPrefab = Instantiate(ItemListScript.ListItemObject());
+            // The loaded prefab is kept and cloned for every row instead of being looked up each time.
+            liPrefab = ItemListScript.ListItemObject();
         }
 
         GameObject ILI = Instantiate(liPrefab);
