@@ -519,7 +519,20 @@ public class FactoryScript : MonoBehaviour {
 		{
 			slot7.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[6].sprites[1];
 			slot7.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[6].ClassName();
-			slot7.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level;
+			string star = string.Empty;
+			if(visitingHeroes[6].HighLevel() >= 10)
+			{
+				star = " *";
+			}
+			if(visitingHeroes[6].HighLevel() >= 25)
+			{
+				star += "*";
+			}
+			if(visitingHeroes[6].HighLevel() >= 50)
+			{
+				star += "*";
+			}
+			slot7.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + star;
 		}
 		// The refresh buttons are hidden only when no owned machine is still recovering; they are
 		// never shown again here.

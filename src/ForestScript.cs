@@ -541,8 +541,20 @@ public class ForestScript : MonoBehaviour
 		{
 			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[6].sprites[1];
 			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[6].ClassName();
-			// Unlike the other slots, slot 7 shows no stars.
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level;
+			string stars = string.Empty;
+			if (visitingHeroes[6].HighLevel() >= 10)
+			{
+				stars = " *";
+			}
+			if (visitingHeroes[6].HighLevel() >= 25)
+			{
+				stars += "*";
+			}
+			if (visitingHeroes[6].HighLevel() >= 50)
+			{
+				stars += "*";
+			}
+			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + stars;
 		}
 
 		bool recovering = false;

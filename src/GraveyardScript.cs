@@ -410,7 +410,17 @@ public class GraveyardScript : MonoBehaviour
 		} else {
 			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [6].sprites [1];
 			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [6].ClassName ();
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [6].Level ;
+			string extraStars = string.Empty;
+			if (visitingHeroes [6].HighLevel () >= 10) {
+				extraStars = " *";
+			}
+			if (visitingHeroes [6].HighLevel () >= 25) {
+				extraStars += "*";
+			}
+			if (visitingHeroes [6].HighLevel () >= 50) {
+				extraStars += "*";
+			}
+			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [6].Level + extraStars;
 		}
 		// The recover refresh buttons are only hidden here, never shown again, so they stay hidden
 		// until the screen is rebuilt.

@@ -523,8 +523,14 @@ public class TavernScript : MonoBehaviour
 		{
 			slot.Find ("Image").Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[6].sprites[1];
 			slot.Find ("textClass").transform.GetComponent<Text>().text = visitingHeroes[6].ClassName();
-			// Slot 7 shows the level without stars, unlike the other slots.
-			slot.Find ("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level;
+			string t = string.Empty;
+			if(visitingHeroes [6].HighLevel () >= 10)
+				t = " *";
+			if(visitingHeroes [6].HighLevel () >= 25)
+				t += "*";
+			if(visitingHeroes [6].HighLevel () >= 50)
+				t += "*";
+			slot.Find ("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + t;
 		}
 
 		// Despite its name, this flag is true when at least one owned hero is still recovering.
