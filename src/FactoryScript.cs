@@ -27,6 +27,8 @@ public class FactoryScript : MonoBehaviour {
 	public static float secondsToNewHeroes = 0;
 	Text newHeroesTimerText;
 	Text newHeroesTimerText2;
+	// The second label's own text, shown again while the countdown runs.
+	string newHeroesTimerText2Layout;
 
 	public static HeroData[] visitingHeroes;
 
@@ -645,6 +647,7 @@ public class FactoryScript : MonoBehaviour {
 
 		newHeroesTimerText = transform.transform.Find("Frame").transform.Find("textNewHeroes").transform.GetComponent<Text>();
 		newHeroesTimerText2 = transform.transform.Find("Frame").transform.Find("textNewHeroes (1)").transform.GetComponent<Text>();
+		newHeroesTimerText2Layout = newHeroesTimerText2.text;
 		transform.transform.Find("Frame").transform.Find("StoolImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + StoolLevel;
 		transform.transform.Find("Frame").transform.Find("BedImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + BedQuantityLevel;
 		transform.transform.Find("Frame").transform.Find("FoodImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + FoodLevel;
@@ -685,6 +688,7 @@ public class FactoryScript : MonoBehaviour {
 		if(secondsToNewHeroes > 0)
 		{
 			newHeroesTimerText.text = IdleNumber.FormatTimeB(secondsToNewHeroes);
+			newHeroesTimerText2.text = newHeroesTimerText2Layout;
 		}
 		else
 		{

@@ -15,6 +15,8 @@ public class ForestScript : MonoBehaviour
 	public static float secondsToNewHeroes = 0;
 	private Text newHeroesTimerText;
 	private Text newHeroesTimerText2;
+	// The second label's own text, shown again while the countdown runs.
+	private string newHeroesTimerText2Layout;
 
 	public static HeroData[] visitingHeroes = null;
 	public static List<HeroData> Heroes = null;
@@ -684,6 +686,7 @@ public class ForestScript : MonoBehaviour
 
 		newHeroesTimerText = transform.Find("Frame").transform.Find("textNewHeroes").transform.GetComponent<Text>();
 		newHeroesTimerText2 = transform.Find("Frame").transform.Find("textNewHeroes (1)").transform.GetComponent<Text>();
+		newHeroesTimerText2Layout = newHeroesTimerText2.text;
 		transform.Find("Frame").transform.Find("StoolImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + StoolLevel;
 		transform.Find("Frame").transform.Find("BedImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + BedQuantityLevel;
 		transform.Find("Frame").transform.Find("FoodImage").transform.Find("Text").transform.GetComponent<Text>().text = "Lv. " + FoodLevel;
@@ -732,6 +735,7 @@ public class ForestScript : MonoBehaviour
 		if (secondsToNewHeroes > 0)
 		{
 			newHeroesTimerText.text = IdleNumber.FormatTimeB(secondsToNewHeroes);
+			newHeroesTimerText2.text = newHeroesTimerText2Layout;
 		}
 		else
 		{

@@ -15,6 +15,8 @@ public class GraveyardScript : MonoBehaviour
 	public static float secondsToNewHeroes = 0f;
 	private Text newHeroesTimerText;
 	private Text newHeroesTimerText2;
+	// The second label's own text, shown again while the countdown runs.
+	private string newHeroesTimerText2Layout;
 	public static HeroData[] visitingHeroes;
 	public static List<HeroData> Heroes;
     public static int maxLevel = 2;
@@ -511,6 +513,7 @@ public class GraveyardScript : MonoBehaviour
 		}
 		newHeroesTimerText = transform.Find ("Frame").transform.Find ("textNewHeroes").transform.GetComponent<Text>();
 		newHeroesTimerText2 = transform.Find ("Frame").transform.Find ("textNewHeroes (1)").transform.GetComponent<Text>();
+		newHeroesTimerText2Layout = newHeroesTimerText2.text;
 		transform.Find ("Frame").transform.Find ("StoolImage").transform.Find ("Text").transform.GetComponent<Text> ().text = "Lv. " + StoolLevel;
 		transform.Find ("Frame").transform.Find ("BedImage").transform.Find ("Text").transform.GetComponent<Text> ().text = "Lv. " + BedQuantityLevel;
 		transform.Find ("Frame").transform.Find ("FoodImage").transform.Find ("Text").transform.GetComponent<Text> ().text = "Lv. " + FoodLevel;
@@ -549,6 +552,7 @@ public class GraveyardScript : MonoBehaviour
 	private void Update(){
 		if (secondsToNewHeroes > 0f) {
 			newHeroesTimerText.text = IdleNumber.FormatTimeB (secondsToNewHeroes);
+			newHeroesTimerText2.text = newHeroesTimerText2Layout;
 		} else {
 			newHeroesTimerText.text = string.Empty;
 			newHeroesTimerText2.text = "New Unead Next Visit!"; 

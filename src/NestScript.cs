@@ -628,6 +628,7 @@ public class NestScript : MonoBehaviour
 		}
 		this.newHeroesTimerText = base.transform.Find("Frame").transform.Find("textNewHeroes").transform.GetComponent<Text>();
 		this.newHeroesTimerText2 = base.transform.Find("Frame").transform.Find("textNewHeroes (1)").transform.GetComponent<Text>();
+		this.newHeroesTimerText2Layout = this.newHeroesTimerText2.text;
 		base.transform.Find("Frame").transform.Find("StoolImage").transform.Find("Text")
 			.transform.GetComponent<Text>().text = "Lv. " + NestScript.StoolLevel;
 		base.transform.Find("Frame").transform.Find("BedImage").transform.Find("Text")
@@ -673,6 +674,7 @@ public class NestScript : MonoBehaviour
 		if (NestScript.secondsToNewHeroes > 0f)
 		{
 			this.newHeroesTimerText.text = IdleNumber.FormatTimeB(NestScript.secondsToNewHeroes);
+			this.newHeroesTimerText2.text = this.newHeroesTimerText2Layout;
 			return;
 		}
 		this.newHeroesTimerText.text = string.Empty;
@@ -698,6 +700,9 @@ public class NestScript : MonoBehaviour
 	private Text newHeroesTimerText;
 
 	private Text newHeroesTimerText2;
+
+	// The second label's own text, shown again while the countdown runs.
+	private string newHeroesTimerText2Layout;
 
 	public static HeroData[] visitingHeroes;
 

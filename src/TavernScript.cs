@@ -11,6 +11,8 @@ public class TavernScript : MonoBehaviour
 	public static float secondsToNewHeroes;
 	Text newHeroesTimerText;
 	Text newHeroesTimerText2;
+	// The second label's own text, shown again while the countdown runs.
+	string newHeroesTimerText2Layout;
 
 	public static HeroData[] visitingHeroes;
 	public static List<HeroData> Heroes;
@@ -660,6 +662,7 @@ public class TavernScript : MonoBehaviour
 		
 		newHeroesTimerText = transform.Find("Frame").Find("textNewHeroes").transform.GetComponent<Text> ();
 		newHeroesTimerText2 = transform.Find("Frame").Find("textNewHeroes (1)").transform.GetComponent<Text> ();
+		newHeroesTimerText2Layout = newHeroesTimerText2.text;
 
 		// After a completed run, if no visitor is present and no owned hero is ready, one visitor
 		// is seated in slot 0. This ensures the player always has someone available. The timer and
@@ -751,6 +754,7 @@ public class TavernScript : MonoBehaviour
 		if(secondsToNewHeroes > 0)
 		{
 			newHeroesTimerText.text = IdleNumber.FormatTimeB (secondsToNewHeroes);
+			newHeroesTimerText2.text = newHeroesTimerText2Layout;
 		}
 		else
 		{
