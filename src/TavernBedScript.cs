@@ -1,9 +1,8 @@
 using System.Linq;
 using UnityEngine.Purchasing;
-using UnityEngine_UI = UnityEngine.UI.Text;
-using UnityEngines=UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class TavernBedScript : MonoBehaviour 
 {
@@ -13,7 +12,7 @@ public class TavernBedScript : MonoBehaviour
 	public bool inGraveyard;
 	public bool inFactory;
 	public bool inNest;
-	UnityEngines.UI.Text levelText;
+	Text levelText;
 	bool wasRecovering;
 
 	public void SetData(HeroData h, GameObject tavern)
@@ -41,16 +40,16 @@ public class TavernBedScript : MonoBehaviour
 		panel.transform.GetComponent<HeroPanelScript>().tavernBedObject = this.gameObject;
 		panel.transform.GetComponent<HeroPanelScript>().tavernBuildingObject = tavernObject;
 		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").gameObject.SetActive(true);
-		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").transform.Find("Text").transform.GetComponent<UnityEngines.UI.Text>().text = "Release";
-		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").transform.GetComponent<UnityEngines.UI.Image>().color = Color.red;
+		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").transform.Find("Text").transform.GetComponent<Text>().text = "Release";
+		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").transform.GetComponent<Image>().color = Color.red;
 		panel.transform.Find("Frame").transform.Find("RecruitButton").gameObject.SetActive(true);
-		panel.transform.Find("Frame").transform.Find("RecruitButton").transform.Find("Text").transform.GetComponent<UnityEngines.UI.Text>().text = "Add to Party";
+		panel.transform.Find("Frame").transform.Find("RecruitButton").transform.Find("Text").transform.GetComponent<Text>().text = "Add to Party";
 
 		// Party size is capped at four, and recovering heroes cannot join; here the button is only
 		// grayed.
 		if(PrimaryData.HeroList().Count > 3 || hero.secondsToRecover > 0)
 		{
-			panel.transform.Find("Frame").transform.Find("RecruitButton").transform.GetComponent<UnityEngines.UI.Image>().color = Color.gray;
+			panel.transform.Find("Frame").transform.Find("RecruitButton").transform.GetComponent<Image>().color = Color.gray;
 		}
 
 		// Exactly one location flag is set on the panel; any bed with no creature flag counts as
@@ -90,7 +89,7 @@ public class TavernBedScript : MonoBehaviour
 
 			if(levelText == null)
 			{
-				levelText = gameObject.transform.Find("textLevel").transform.GetComponent<UnityEngines.UI.Text>();
+				levelText = gameObject.transform.Find("textLevel").transform.GetComponent<Text>();
 			}
 
 			levelText.text = IdleNumber.FormatTimeB(hero.secondsToRecover);
