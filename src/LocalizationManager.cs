@@ -12,7 +12,7 @@ public class LocalizationManager : MonoBehaviour
     private string missingTextString = "Localized text not found";
 
     public static LocalizationManager instance;
-    public int currentLanguageID = 0;
+    public int currentLanguageID = ENGLISH;
     private bool isReady = false;
 
     Dictionary<string, string> localizedText;
@@ -32,14 +32,14 @@ public class LocalizationManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
     /// <summary>
-    /// Unknown ids fall back to English, matching the ENGLISH and SPANISH constants 0 and 1.
+    /// Unknown ids fall back to English.
     /// </summary>
     public static string LanguageName(int language)
     {
         switch (language)
         {
-            case 0: return "English";
-            case 1: return "Spanish";
+            case ENGLISH: return "English";
+            case SPANISH: return "Spanish";
         }
         return "English";
     }
@@ -65,9 +65,9 @@ public class LocalizationManager : MonoBehaviour
         isReady = true;
     }
 
-    public string GetText(string text)
+    public string GetText(string key)
     {
-        return GetLocalizedValue(text);
+        return GetLocalizedValue(key);
     }
 
     public string GetLocalizedValue(string key)
