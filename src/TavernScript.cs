@@ -230,8 +230,8 @@ public class TavernScript : MonoBehaviour
 			return;
 		if(TavernUpgradeScript.open)
 			return;
-		GameObject charPanel = (GameObject)Instantiate(Resources.Load("TavernUpgradePrefab"));
-		charPanel.transform.SetParent(GameObject.Find("Canvas").transform, false);
+		GameObject upgradePanel = (GameObject)Instantiate(Resources.Load("TavernUpgradePrefab"));
+		upgradePanel.transform.SetParent(GameObject.Find("Canvas").transform, false);
 		Close ();
 	}
 
@@ -242,7 +242,7 @@ public class TavernScript : MonoBehaviour
 		// click is ignored.
 		if(clickBlocked)
 		{
-			if(!StoryScript.TutorialsShown[2])
+			if(!StoryScript.TutorialsShown[StoryScript.HERO_RECRUIT_TUTORIAL])
 			{
 				clickBlocked = false;
 				TextScript.RemoveTutorialTarget();
@@ -276,7 +276,7 @@ public class TavernScript : MonoBehaviour
 		charPanel.transform.GetComponent<HeroPanelScript> ().tavernIndex = index - 1;
 		charPanel.transform.GetComponent<HeroPanelScript> ().tavernObject = transform.Find("Frame").Find("VisitingHeroPanel").Find("Slot" + index).gameObject;
 		clickBlocked = false;
-		StoryScript.TutorialsShown [1] = true;
+		StoryScript.TutorialsShown [StoryScript.TAVERN_TUTORIAL] = true;
 	}
 
 	public void Close()
@@ -287,7 +287,7 @@ public class TavernScript : MonoBehaviour
 		// the Map.
 		if(clickBlocked)
 		{
-			if(!StoryScript.TutorialsShown[2])
+			if(!StoryScript.TutorialsShown[StoryScript.HERO_RECRUIT_TUTORIAL])
 			{
 				return;
 			}
@@ -535,18 +535,17 @@ public class TavernScript : MonoBehaviour
 			slot.Find ("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + t;
 		}
 
-		// Despite its name, this flag is true when at least one owned hero is still recovering.
 		// The refresh-heroes buttons are hidden only when no hero needs recovery.
-		bool allRecovered = false;
+		bool anyRecovering = false;
 		foreach(HeroData h in TavernScript.Heroes)
 		{
 			if(h.secondsToRecover > 0)
 			{
-				allRecovered = true;
+				anyRecovering = true;
 				break;
 			}
 		}
-		if(!allRecovered)
+		if(!anyRecovering)
 		{
 			transform.Find("Frame").Find("RefreshHeroesButton").gameObject.SetActive(false);
 			transform.Find("Frame").Find("RefreshHeroesGem").gameObject.SetActive(false);
@@ -557,11 +556,11 @@ public class TavernScript : MonoBehaviour
 
 	public void SetBeds()
 	{
-		Transform bedSlot = transform.Find("Frame").Find("OwnedHeroPanel").Find("Grid").transform;
+		Transform grid = transform.Find("Frame").Find("OwnedHeroPanel").Find("Grid").transform;
 		// Only children whose names contain TavernBedPrefab are removed, so other grid children
 		// stay. Destroy takes effect at the end of the frame, which makes removing children while
 		// iterating workable here.
-		foreach(Transform child in bedSlot)
+		foreach(Transform child in grid)
 		{
 			if(child.name.Contains("TavernBedPrefab"))
 				GameObject.Destroy(child.gameObject);
@@ -570,7 +569,7 @@ public class TavernScript : MonoBehaviour
 		{
 
 			GameObject bed = (GameObject)Instantiate(Resources.Load("TavernBedPrefab"));
-			bed.transform.SetParent(bedSlot, false);
+			bed.transform.SetParent(grid, false);
 			// Beds beyond the hero count stay as empty bed images. Heroes beyond MaxBeds are not
 			// drawn, although the count text still shows them.
 			if(Heroes.Count > i)
@@ -582,7 +581,6 @@ public class TavernScript : MonoBehaviour
 				bed.transform.Find("Button").gameObject.SetActive(true);
 				bed.transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = Heroes[i].sprites[1];
 				bed.transform.Find("textClass").transform.GetComponent<Text>().text = Heroes[i].ClassName();
-				string lvstr = Heroes[i].Level.ToString();
 				string t = string.Empty;
 				if(Heroes[i].HighLevel () >= 10)
 					t = " *";
@@ -590,7 +588,7 @@ public class TavernScript : MonoBehaviour
 					t += "*";
 				if(Heroes[i].HighLevel () >= 50)
 					t += "*";
-				bed.transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + lvstr + t;
+				bed.transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + Heroes[i].Level + t;
 				bed.transform.GetComponent<TavernBedScript>().SetData(Heroes[i], this.gameObject);
 				// An unchanged status icon is shown for heroes in the hero list. Recovering heroes
 				// show the bed icon, which takes precedence over training.
@@ -715,12 +713,12 @@ public class TavernScript : MonoBehaviour
 		// This repeats the recovery scan from SetOldHeroes, but the result is not used here.
 		// Button visibility for hero refresh is decided inside SetOldHeroes and by the ad check
 		// above.
-		bool allRecovered = false;
+		bool anyRecovering = false;
 		foreach(HeroData h in Heroes)
 		{
 			if(h.secondsToRecover > 0)
 			{
-				allRecovered = true;
+				anyRecovering = true;
 				break;
 			}
 		}
@@ -737,13 +735,13 @@ public class TavernScript : MonoBehaviour
 
 		// On the first visit, a tutorial blocks clicks until a visitor is chosen.
 		// ClickVisitingHero then marks tutorial 1 as shown.
-		if(!StoryScript.TutorialsShown[1])
+		if(!StoryScript.TutorialsShown[StoryScript.TAVERN_TUTORIAL])
 		{
 				GameObject textPanel = (GameObject)Instantiate(Resources.Load("SpeakerTextPrefab"));
 				textPanel.transform.SetParent(GameObject.Find("Canvas").transform, false);
 				textPanel.transform.GetComponent<TextScript> ().SetTutorialText ("Here you'll find visiting Heroes to either Recruit or add as temporary Guests.  Select a Hero.", null);
 				TavernScript.clickBlocked = true;
-				StoryScript.TutorialsShown[0] = true;
+				StoryScript.TutorialsShown[StoryScript.FIRST_TUTORIAL] = true;
 		}
 	}
 
