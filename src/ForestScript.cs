@@ -351,19 +351,19 @@ public class ForestScript : MonoBehaviour
 			transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool" + i).gameObject.SetActive(false);
 		}
 
-		Transform panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot1").transform;
-		panel.gameObject.SetActive(true);
+		Transform slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot1").transform;
+		slot.gameObject.SetActive(true);
 		// Slots 1 and 2 always show a stool when empty, because those two visitors are always
 		// generated.
 		if (visitingHeroes[0] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool1").gameObject.SetActive(true);
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[0].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[0].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[0].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[0].ClassName();
 			string stars = string.Empty;
 			// Star tiers come from HighLevel rather than the current Level: one star at 10 or
 			// more, two at 25, three at 50.
@@ -379,20 +379,20 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[0].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[0].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot2").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot2").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[1] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool2").gameObject.SetActive(true);
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[1].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[1].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[1].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[1].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[1].HighLevel() >= 10)
 			{
@@ -406,14 +406,14 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[1].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[1].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot3").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot3").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[2] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (StoolLevel > 1)
 			{
 				transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool3").gameObject.SetActive(true);
@@ -421,8 +421,8 @@ public class ForestScript : MonoBehaviour
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[2].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[2].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[2].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[2].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[2].HighLevel() >= 10)
 			{
@@ -436,14 +436,14 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[2].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[2].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot4").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot4").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[3] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (StoolLevel > 2)
 			{
 				transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool4").gameObject.SetActive(true);
@@ -451,8 +451,8 @@ public class ForestScript : MonoBehaviour
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[3].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[3].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[3].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[3].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[3].HighLevel() >= 10)
 			{
@@ -466,14 +466,14 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[3].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[3].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot5").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot5").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[4] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (StoolLevel > 3)
 			{
 				transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool5").gameObject.SetActive(true);
@@ -481,8 +481,8 @@ public class ForestScript : MonoBehaviour
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[4].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[4].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[4].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[4].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[4].HighLevel() >= 10)
 			{
@@ -496,14 +496,14 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[4].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[4].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot6").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot6").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[5] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (StoolLevel > 4)
 			{
 				transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool6").gameObject.SetActive(true);
@@ -511,8 +511,8 @@ public class ForestScript : MonoBehaviour
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[5].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[5].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[5].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[5].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[5].HighLevel() >= 10)
 			{
@@ -526,14 +526,14 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[5].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[5].Level + stars;
 		}
 
-		panel = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot7").transform;
-		panel.gameObject.SetActive(true);
+		slot = transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot7").transform;
+		slot.gameObject.SetActive(true);
 		if (visitingHeroes[6] == null)
 		{
-			panel.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (StoolLevel > 5)
 			{
 				transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool7").gameObject.SetActive(true);
@@ -541,8 +541,8 @@ public class ForestScript : MonoBehaviour
 		}
 		else
 		{
-			panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[6].sprites[1];
-			panel.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[6].ClassName();
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = visitingHeroes[6].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = visitingHeroes[6].ClassName();
 			string stars = string.Empty;
 			if (visitingHeroes[6].HighLevel() >= 10)
 			{
@@ -556,7 +556,7 @@ public class ForestScript : MonoBehaviour
 			{
 				stars += "*";
 			}
-			panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + stars;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + visitingHeroes[6].Level + stars;
 		}
 
 		bool recovering = false;
@@ -578,12 +578,12 @@ public class ForestScript : MonoBehaviour
 
 	public void SetBeds()
 	{
-		Transform panel = transform.Find("Frame").transform.Find("OwnedHeroPanel").transform.Find("Grid").transform;
+		Transform grid = transform.Find("Frame").transform.Find("OwnedHeroPanel").transform.Find("Grid").transform;
 
 		// Only the bed prefabs are removed, so other children of the grid stay. Destroy takes
 		// effect at the end of the frame, so the old beds are still present while the new ones are
 		// added.
-		foreach (Transform child in panel)
+		foreach (Transform child in grid)
 		{
 			if (child.name.Contains("TavernBedPrefab"))
 			{
@@ -596,7 +596,7 @@ public class ForestScript : MonoBehaviour
 		for (int i = 0; i < MaxBeds(); i++)
 		{
 			GameObject newSlot = (GameObject)Instantiate(Resources.Load("TavernBedPrefab"));
-			newSlot.transform.SetParent(panel, false);
+			newSlot.transform.SetParent(grid, false);
 
 			if (Heroes.Count > i)
 			{

@@ -272,14 +272,14 @@ public class GraveyardScript : MonoBehaviour
 		for (int i = 1; i < 8; i += 1) {
 			transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool" + i).gameObject.SetActive (false);
 		}
-		Transform v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot1").transform;
-		v.gameObject.SetActive (true);
+		Transform slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot1").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [0] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool1").gameObject.SetActive (true);
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [0].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [0].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [0].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [0].ClassName ();
 			string extraStars = string.Empty;
 			// Stars are based on HighLevel, not Level. HighLevel 30 gives " **", and 50 or more
 			// gives " ***".
@@ -292,16 +292,16 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [0].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [0].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [0].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot2").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot2").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [1] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool2").gameObject.SetActive (true);
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [1].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [1].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [1].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [1].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [1].HighLevel () >= 10) {
 				extraStars = " *";
@@ -312,18 +312,18 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [1].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [1].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [1].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot3").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot3").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [2] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			if (StoolLevel > 1) {
 				transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool3").gameObject.SetActive (true);
 			}
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [2].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [2].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [2].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [2].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [2].HighLevel () >= 10) {
 				extraStars = " *";
@@ -334,18 +334,18 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [2].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [2].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [2].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot4").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot4").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [3] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			if (StoolLevel > 2) {
 				transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool4").gameObject.SetActive (true);
 			}
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [3].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [3].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [3].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [3].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [3].HighLevel () >= 10) {
 				extraStars = " *";
@@ -356,18 +356,18 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [3].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [3].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [3].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot5").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot5").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [4] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			if (StoolLevel > 3) {
 				transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool5").gameObject.SetActive (true);
 			}
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [4].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [4].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [4].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [4].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [4].HighLevel () >= 10) {
 				extraStars = " *";
@@ -378,18 +378,18 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [4].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [4].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [4].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot6").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot6").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [5] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			if (StoolLevel > 4) {
 				transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool6").gameObject.SetActive (true);
 			}
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [5].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [5].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [5].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [5].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [5].HighLevel () >= 10) {
 				extraStars = " *";
@@ -400,18 +400,18 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [5].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [5].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [5].Level + extraStars;
 		}
-		v = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot7").transform;
-		v.gameObject.SetActive (true);
+		slot = transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("Slot7").transform;
+		slot.gameObject.SetActive (true);
 		if (visitingHeroes [6] == null) {
-			v.gameObject.SetActive (false);
+			slot.gameObject.SetActive (false);
 			if (StoolLevel > 5) {
 				transform.Find ("Frame").transform.Find ("VisitingHeroPanel").transform.Find ("StoolPanel").transform.Find ("Stool7").gameObject.SetActive (true);
 			}
 		} else {
-			v.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [6].sprites [1];
-			v.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [6].ClassName ();
+			slot.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = visitingHeroes [6].sprites [1];
+			slot.Find ("textClass").transform.GetComponent<Text> ().text = visitingHeroes [6].ClassName ();
 			string extraStars = string.Empty;
 			if (visitingHeroes [6].HighLevel () >= 10) {
 				extraStars = " *";
@@ -422,7 +422,7 @@ public class GraveyardScript : MonoBehaviour
 			if (visitingHeroes [6].HighLevel () >= 50) {
 				extraStars += "*";
 			}
-			v.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [6].Level + extraStars;
+			slot.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + visitingHeroes [6].Level + extraStars;
 		}
 		// The recover refresh buttons are only hidden here, never shown again, so they stay hidden
 		// until the screen is rebuilt.
@@ -439,11 +439,11 @@ public class GraveyardScript : MonoBehaviour
 		}
 	}
 	public void SetBeds() {
-		Transform g = transform.Find ("Frame").transform.Find ("OwnedHeroPanel").transform.Find ("Grid").transform;
+		Transform grid = transform.Find ("Frame").transform.Find ("OwnedHeroPanel").transform.Find ("Grid").transform;
 		// Destroy takes effect at the end of the frame, so the old coffins stay in the grid until
 		// then. Only children named after the bed prefab are removed, which leaves any other grid
 		// children in place.
-		foreach (Transform child in g) {
+		foreach (Transform child in grid) {
 			if (child.name.Contains ("TavernBedPrefab")) {
 				Destroy (child.gameObject);
 			}
@@ -451,17 +451,17 @@ public class GraveyardScript : MonoBehaviour
 		// Coffins past Heroes.Count keep the prefab's empty-coffin look. Heroes past MaxBeds get
 		// no coffin, although the count label still shows the full number.
 		for (int i = 0; i < MaxBeds(); i++) {
-			GameObject t = (GameObject)Instantiate (Resources.Load ("TavernBedPrefab"));
-			t.transform.SetParent (g, false);
+			GameObject bed = (GameObject)Instantiate (Resources.Load ("TavernBedPrefab"));
+			bed.transform.SetParent (grid, false);
 			if (Heroes.Count > i) {
-				t.transform.Find ("BedImage").gameObject.SetActive (false);
-				t.transform.Find ("Image").gameObject.SetActive (true);
-				t.transform.Find ("textClass").gameObject.SetActive (true);
-				t.transform.Find ("textLevel").gameObject.SetActive (true);
-				t.transform.Find ("Button").gameObject.SetActive (true);
-				t.transform.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = Heroes [i].sprites[1];
+				bed.transform.Find ("BedImage").gameObject.SetActive (false);
+				bed.transform.Find ("Image").gameObject.SetActive (true);
+				bed.transform.Find ("textClass").gameObject.SetActive (true);
+				bed.transform.Find ("textLevel").gameObject.SetActive (true);
+				bed.transform.Find ("Button").gameObject.SetActive (true);
+				bed.transform.Find ("Image").transform.Find ("Image").transform.GetComponent<Image> ().sprite = Heroes [i].sprites[1];
 
-				t.transform.Find ("textClass").transform.GetComponent<Text> ().text = Heroes [i].ClassName ();
+				bed.transform.Find ("textClass").transform.GetComponent<Text> ().text = Heroes [i].ClassName ();
 				string extraStars = string.Empty;
 				if (Heroes [i].HighLevel () >= 10) {
 					extraStars = " *";
@@ -472,18 +472,18 @@ public class GraveyardScript : MonoBehaviour
 				if (Heroes [i].HighLevel () >= 50) {
 					extraStars += "*";
 				}
-				t.transform.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + Heroes [i].Level.ToString ()  + extraStars;
-				t.transform.GetComponent<TavernBedScript> ().SetData (Heroes [i], gameObject);
-				t.transform.GetComponent<TavernBedScript> ().inGraveyard = true;
+				bed.transform.Find ("textLevel").transform.GetComponent<Text> ().text = "Lv. " + Heroes [i].Level.ToString ()  + extraStars;
+				bed.transform.GetComponent<TavernBedScript> ().SetData (Heroes [i], gameObject);
+				bed.transform.GetComponent<TavernBedScript> ().inGraveyard = true;
 				// The status badge appears when the undead is in the party list, recovering or
 				// training. Recovering takes priority over training. In the party-only case the
 				// badge keeps whatever sprite the prefab has.
 				if (PrimaryData.HeroList ().Contains (Heroes [i]) || Heroes [i].secondsToRecover > 0f || Heroes[i].training) {
-					t.transform.Find ("Image").transform.Find ("StatusImage").gameObject.SetActive (true);
+					bed.transform.Find ("Image").transform.Find ("StatusImage").gameObject.SetActive (true);
 					if (Heroes[i].secondsToRecover > 0f) {
-						t.transform.Find ("Image").transform.Find ("StatusImage").transform.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Icons/Bed");
+						bed.transform.Find ("Image").transform.Find ("StatusImage").transform.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Icons/Bed");
 					} else if (Heroes[i].training) {
-						t.transform.Find ("Image").transform.Find ("StatusImage").transform.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Icons/Attack");
+						bed.transform.Find ("Image").transform.Find ("StatusImage").transform.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("Icons/Attack");
 					}
 				} 
 			}
