@@ -159,9 +159,9 @@ public class NestScript : MonoBehaviour
 	/// </summary>
 	public static int TavernLevel()
 	{
-		int num = Math.Min(NestScript.BedQuantityLevel, NestScript.FoodLevel);
-		num = Math.Min(num, NestScript.StoolLevel);
-		return Math.Min(num, NestScript.DrinkLevel);
+		int low = Math.Min(NestScript.BedQuantityLevel, NestScript.FoodLevel);
+		low = Math.Min(low, NestScript.StoolLevel);
+		return Math.Min(low, NestScript.DrinkLevel);
 	}
 
 	public void ClickUpgrade()
@@ -170,9 +170,9 @@ public class NestScript : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("TavernUpgradePrefab")) as GameObject;
-		gameObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
-		gameObject.transform.GetComponent<TavernUpgradeScript>().SetData("Nest");
+		GameObject upgradePanel = UnityEngine.Object.Instantiate(Resources.Load("TavernUpgradePrefab")) as GameObject;
+		upgradePanel.transform.SetParent(GameObject.Find("Canvas").transform, false);
+		upgradePanel.transform.GetComponent<TavernUpgradeScript>().SetData("Nest");
 		this.Close();
 	}
 
@@ -197,17 +197,17 @@ public class NestScript : MonoBehaviour
 		}
 		TownScript.heroClicked = true;
 		HeroData heroData = NestScript.visitingHeroes[index - 1];
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Characters/CharacterPanelPrefab")) as GameObject;
-		gameObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
-		gameObject.transform.GetComponent<HeroPanelScript>().SetData(heroData, -1);
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("Characters/CharacterPanelPrefab")) as GameObject;
+		panel.transform.SetParent(GameObject.Find("Canvas").transform, false);
+		panel.transform.GetComponent<HeroPanelScript>().SetData(heroData, -1);
 		// Only panels opened from a visitor slot show the hire and recruit buttons; the tavern
 		// fields let the panel find this nest and the slot it came from.
-		gameObject.transform.Find("Frame").transform.Find("OneTimeHireButton").gameObject.SetActive(true);
-		gameObject.transform.Find("Frame").transform.Find("RecruitButton").gameObject.SetActive(true);
-		gameObject.transform.GetComponent<HeroPanelScript>().inNest = true;
-		gameObject.transform.GetComponent<HeroPanelScript>().tavernBuildingObject = base.gameObject;
-		gameObject.transform.GetComponent<HeroPanelScript>().tavernIndex = index - 1;
-		gameObject.transform.GetComponent<HeroPanelScript>().tavernObject = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot" + index).gameObject;
+		panel.transform.Find("Frame").transform.Find("OneTimeHireButton").gameObject.SetActive(true);
+		panel.transform.Find("Frame").transform.Find("RecruitButton").gameObject.SetActive(true);
+		panel.transform.GetComponent<HeroPanelScript>().inNest = true;
+		panel.transform.GetComponent<HeroPanelScript>().tavernBuildingObject = base.gameObject;
+		panel.transform.GetComponent<HeroPanelScript>().tavernIndex = index - 1;
+		panel.transform.GetComponent<HeroPanelScript>().tavernObject = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot" + index).gameObject;
 	}
 
 	/// <summary>
@@ -303,40 +303,40 @@ public class NestScript : MonoBehaviour
 		{
 			base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool" + i).gameObject.SetActive(false);
 		}
-		Transform transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot1").transform;
-		transform.gameObject.SetActive(true);
+		Transform slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot1").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[0] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool1")
 				.gameObject.SetActive(true);
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[0].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[0].ClassName();
-			string text = string.Empty;
-			// Stars are added by HighLevel: one at 10, two at 25, three at 50, so level 30 shows "
-			// **". Slot 7 never gets stars.
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[0].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[0].ClassName();
+			string stars = string.Empty;
+			// Stars are added by HighLevel: one at 10, two at 25, three at 50, so level 30 shows
+			// " **". Slot 7 never gets stars.
 			if (NestScript.visitingHeroes[0].HighLevel() >= 10)
 			{
-				text = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[0].HighLevel() >= 25)
 			{
-				text += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[0].HighLevel() >= 50)
 			{
-				text += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[0].Level + text;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[0].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot2").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot2").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[1] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 1)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool2")
@@ -345,28 +345,28 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[1].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[1].ClassName();
-			string text2 = string.Empty;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[1].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[1].ClassName();
+			string stars = string.Empty;
 			if (NestScript.visitingHeroes[1].HighLevel() >= 10)
 			{
-				text2 = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[1].HighLevel() >= 25)
 			{
-				text2 += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[1].HighLevel() >= 50)
 			{
-				text2 += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[1].Level + text2;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[1].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot3").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot3").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[2] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 2)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool3")
@@ -375,28 +375,28 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[2].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[2].ClassName();
-			string text3 = string.Empty;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[2].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[2].ClassName();
+			string stars = string.Empty;
 			if (NestScript.visitingHeroes[2].HighLevel() >= 10)
 			{
-				text3 = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[2].HighLevel() >= 25)
 			{
-				text3 += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[2].HighLevel() >= 50)
 			{
-				text3 += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[2].Level + text3;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[2].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot4").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot4").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[3] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 3)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool4")
@@ -405,28 +405,28 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[3].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[3].ClassName();
-			string text4 = string.Empty;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[3].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[3].ClassName();
+			string stars = string.Empty;
 			if (NestScript.visitingHeroes[3].HighLevel() >= 10)
 			{
-				text4 = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[3].HighLevel() >= 25)
 			{
-				text4 += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[3].HighLevel() >= 50)
 			{
-				text4 += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[3].Level + text4;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[3].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot5").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot5").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[4] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 4)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool5")
@@ -435,28 +435,28 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[4].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[4].ClassName();
-			string text5 = string.Empty;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[4].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[4].ClassName();
+			string stars = string.Empty;
 			if (NestScript.visitingHeroes[4].HighLevel() >= 10)
 			{
-				text5 = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[4].HighLevel() >= 25)
 			{
-				text5 += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[4].HighLevel() >= 50)
 			{
-				text5 += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[4].Level + text5;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[4].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot6").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot6").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[5] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 5)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool6")
@@ -465,28 +465,28 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[5].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[5].ClassName();
-			string text6 = string.Empty;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[5].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[5].ClassName();
+			string stars = string.Empty;
 			if (NestScript.visitingHeroes[5].HighLevel() >= 10)
 			{
-				text6 = " *";
+				stars = " *";
 			}
 			if (NestScript.visitingHeroes[5].HighLevel() >= 25)
 			{
-				text6 += "*";
+				stars += "*";
 			}
 			if (NestScript.visitingHeroes[5].HighLevel() >= 50)
 			{
-				text6 += "*";
+				stars += "*";
 			}
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[5].Level + text6;
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[5].Level + stars;
 		}
-		transform = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot7").transform;
-		transform.gameObject.SetActive(true);
+		slot = base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot7").transform;
+		slot.gameObject.SetActive(true);
 		if (NestScript.visitingHeroes[6] == null)
 		{
-			transform.gameObject.SetActive(false);
+			slot.gameObject.SetActive(false);
 			if (NestScript.StoolLevel > 6)
 			{
 				base.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("StoolPanel").transform.Find("Stool7")
@@ -495,25 +495,22 @@ public class NestScript : MonoBehaviour
 		}
 		else
 		{
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[6].sprites[1];
-			transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[6].ClassName();
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[6].Level;
+			slot.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.visitingHeroes[6].sprites[1];
+			slot.Find("textClass").transform.GetComponent<Text>().text = NestScript.visitingHeroes[6].ClassName();
+			slot.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.visitingHeroes[6].Level;
 		}
 		// The refresh buttons are hidden once no owned dragon is still recovering. They are never
 		// turned back on here.
-		bool flag = false;
-		using (List<HeroData>.Enumerator enumerator = NestScript.Heroes.GetEnumerator())
+		bool anyRecovering = false;
+		foreach (HeroData hero in NestScript.Heroes)
 		{
-			while (enumerator.MoveNext())
+			if (hero.secondsToRecover > 0f)
 			{
-				if (enumerator.Current.secondsToRecover > 0f)
-				{
-					flag = true;
-					break;
-				}
+				anyRecovering = true;
+				break;
 			}
 		}
-		if (!flag)
+		if (!anyRecovering)
 		{
 			base.transform.Find("Frame").transform.Find("RefreshHeroesButton").gameObject.SetActive(false);
 			base.transform.Find("Frame").transform.Find("RefreshHeroesGem").gameObject.SetActive(false);
@@ -526,69 +523,68 @@ public class NestScript : MonoBehaviour
 	/// </summary>
 	public void SetBeds()
 	{
-		Transform transform = base.transform.Find("Frame").transform.Find("OwnedHeroPanel").transform.Find("Grid")
+		Transform grid = base.transform.Find("Frame").transform.Find("OwnedHeroPanel").transform.Find("Grid")
 			.transform;
-		foreach (object obj in transform)
+		foreach (Transform child in grid)
 		{
-			Transform transform2 = (Transform)obj;
-			if (transform2.name.Contains("TavernBedPrefab"))
+			if (child.name.Contains("TavernBedPrefab"))
 			{
-				UnityEngine.Object.Destroy(transform2.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 		for (int i = 0; i < NestScript.MaxBeds(); i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("TavernBedPrefab")) as GameObject;
-			gameObject.transform.SetParent(transform, false);
+			GameObject bed = UnityEngine.Object.Instantiate(Resources.Load("TavernBedPrefab")) as GameObject;
+			bed.transform.SetParent(grid, false);
 			// There is one bed per BedQuantityLevel. Beds beyond the number of owned dragons stay
 			// as empty bed images, and dragons beyond MaxBeds are not drawn, although the "Pens
 			// (n/m)" label still counts them.
 			if (NestScript.Heroes.Count > i)
 			{
-				gameObject.transform.Find("BedImage").gameObject.SetActive(false);
-				gameObject.transform.Find("Image").gameObject.SetActive(true);
-				gameObject.transform.Find("textClass").gameObject.SetActive(true);
-				gameObject.transform.Find("textLevel").gameObject.SetActive(true);
-				gameObject.transform.Find("Button").gameObject.SetActive(true);
-				gameObject.transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.Heroes[i].sprites[1];
-				gameObject.transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.Heroes[i].ClassName();
-				string text = string.Empty;
+				bed.transform.Find("BedImage").gameObject.SetActive(false);
+				bed.transform.Find("Image").gameObject.SetActive(true);
+				bed.transform.Find("textClass").gameObject.SetActive(true);
+				bed.transform.Find("textLevel").gameObject.SetActive(true);
+				bed.transform.Find("Button").gameObject.SetActive(true);
+				bed.transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = NestScript.Heroes[i].sprites[1];
+				bed.transform.Find("textClass").transform.GetComponent<Text>().text = NestScript.Heroes[i].ClassName();
+				string stars = string.Empty;
 				if (NestScript.Heroes[i].HighLevel() >= 10)
 				{
-					text = " *";
+					stars = " *";
 				}
 				if (NestScript.Heroes[i].HighLevel() >= 25)
 				{
-					text += "*";
+					stars += "*";
 				}
 				if (NestScript.Heroes[i].HighLevel() >= 50)
 				{
-					text += "*";
+					stars += "*";
 				}
-				gameObject.transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.Heroes[i].Level + text;
-				gameObject.transform.GetComponent<TavernBedScript>().SetData(NestScript.Heroes[i], base.gameObject);
-				gameObject.transform.GetComponent<TavernBedScript>().inNest = true;
+				bed.transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + NestScript.Heroes[i].Level + stars;
+				bed.transform.GetComponent<TavernBedScript>().SetData(NestScript.Heroes[i], base.gameObject);
+				bed.transform.GetComponent<TavernBedScript>().inNest = true;
 				// The status icon appears for a dragon in the main hero list, a recovering dragon
 				// or a training dragon. Recovering wins over training, and a dragon that is only
 				// listed keeps the prefab's default sprite.
 				if (PrimaryData.HeroList().Contains(NestScript.Heroes[i]) || NestScript.Heroes[i].secondsToRecover > 0f || NestScript.Heroes[i].training)
 				{
-					gameObject.transform.Find("Image").transform.Find("StatusImage").gameObject.SetActive(true);
+					bed.transform.Find("Image").transform.Find("StatusImage").gameObject.SetActive(true);
 					if (NestScript.Heroes[i].secondsToRecover > 0f)
 					{
-						gameObject.transform.Find("Image").transform.Find("StatusImage").transform.GetComponent<Image>()
+						bed.transform.Find("Image").transform.Find("StatusImage").transform.GetComponent<Image>()
 							.sprite = Resources.Load<Sprite>("Icons/Bed");
 					}
 					else if (NestScript.Heroes[i].training)
 					{
-						gameObject.transform.Find("Image").transform.Find("StatusImage").transform.GetComponent<Image>()
+						bed.transform.Find("Image").transform.Find("StatusImage").transform.GetComponent<Image>()
 							.sprite = Resources.Load<Sprite>("Icons/Attack");
 					}
 				}
 			}
 		}
 		base.transform.Find("Frame").transform.Find("textBeds").transform.GetComponent<Text>()
-			.text = string.Concat(new object[] { "Pens (", NestScript.Heroes.Count, "/", NestScript.MaxBeds(), ")" });
+			.text = "Pens (" + NestScript.Heroes.Count + "/" + NestScript.MaxBeds() + ")";
 	}
 
 	private void Start()
