@@ -234,12 +234,12 @@ public class FactoryScript : MonoBehaviour {
 	/// </summary>
 	public void ClickVisitingHero(int index)
 	{
-		if(visitingHeroes ==  null || visitingHeroes[(index - 1)] == null || TownScript.heroClicked)
+		if(visitingHeroes ==  null || visitingHeroes[index - 1] == null || TownScript.heroClicked)
 		{
 			return;
 		}
 		TownScript.heroClicked = true;
-		HeroData h = visitingHeroes[(index - 1)];
+		HeroData h = visitingHeroes[index - 1];
 		GameObject g = (GameObject)GameObject.Instantiate(Resources.Load("Characters/CharacterPanelPrefab"));
 		g.transform.SetParent(GameObject.Find("Canvas").transform, false);
 		g.transform.GetComponent<HeroPanelScript>().SetData(h, -1);
@@ -247,10 +247,10 @@ public class FactoryScript : MonoBehaviour {
 		g.transform.transform.Find("Frame").transform.Find("RecruitButton").gameObject.SetActive(true);
 		g.transform.GetComponent<HeroPanelScript>().inFactory = true;
 		g.transform.GetComponent<HeroPanelScript>().tavernBuildingObject = gameObject;
-		g.transform.GetComponent<HeroPanelScript>().tavernIndex = (index - 1);
+		g.transform.GetComponent<HeroPanelScript>().tavernIndex = index - 1;
 		// The panel keeps the slot object and index so a recruit can clear this exact visiting
 		// slot.
-		g.transform.GetComponent<HeroPanelScript>().tavernObject = transform.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find(("Slot" + index)).gameObject;
+		g.transform.GetComponent<HeroPanelScript>().tavernObject = transform.transform.Find("Frame").transform.Find("VisitingHeroPanel").transform.Find("Slot" + index).gameObject;
 	}
 	//Close
 	public void Close()
@@ -330,7 +330,7 @@ public class FactoryScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Rebuilds the seven visiting slots. An empty slot is hidden and an empty stool is shown in
-	/// its place, but only when the StoolLevel allows that slot. Slot 7 shows no stars.
+	/// its place, but only when the StoolLevel allows that slot.
 	/// </summary>
 	public void SetOldHeroes()
 	{
