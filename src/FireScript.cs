@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Confirmation dialog for dismissing a machine. Equipment goes back to the inventory, and the
-/// machine is removed from the first building list that holds it.
+/// Confirmation dialog for dismissing a hero. Equipment goes back to the inventory, and the
+/// hero is removed from the first building list that holds it.
 /// </summary>
 public class FireScript : MonoBehaviour {
 
@@ -39,7 +39,7 @@ public class FireScript : MonoBehaviour {
 				InventoryScript.AddItem(i, true);
 			}
 			// The building object passed to SetHero must carry the script that matches the list
-			// holding the machine, or the GetComponent call returns null.
+			// holding the hero, or the GetComponent call returns null.
 			if(TavernScript.Heroes.Contains(hero))
 			{
 				TavernScript.Heroes.Remove(hero);
