@@ -129,7 +129,7 @@ public class TavernUpgradeScript : MonoBehaviour
 			// Any other target level uses 1000 * 10^(targetLevel - 2), computed in float. Example:
 			// targetLevel 8 gives 1000 * 10^6 = 1e9. Because this is float math, very large
 			// exponents lose precision before the value is widened to double.
-			return new IdleNumber((double)(1000f * Mathf.Pow(10f, targetLevel - 2)));
+			return new IdleNumber(1000f * Mathf.Pow(10f, targetLevel - 2));
 		}
 
 	}
