@@ -30,10 +30,10 @@ public class TrainingScript : MonoBehaviour
 	// Time is in seconds
 	private static float SecondsPerTPReward()
 	{
-        // Seconds of sparring per TP is 3600 divided by the cube root of the training level,
-        // floored. Level 1 gives 3600s, level 8 gives 1800s, level 27 about 1201s; a level of 0 or
-        // below would give no usable rate.
-        return (float)(Math.Floor(3600.0 * (1.0 / Math.Pow((float)BuilderScript.TrainingLevel, 0.33))));
+        // Seconds of sparring per TP is 3600 divided by the training level to the power 0.33,
+        // about its cube root, floored. Level 1 gives 3600s, level 8 gives 1812s, level 27 1213s;
+        // a level of 0 or below would give no usable rate.
+        return (float)(Math.Floor(3600.0 * (1.0 / Math.Pow(BuilderScript.TrainingLevel, 0.33))));
     }
 
 	public static void Init()
@@ -44,8 +44,8 @@ public class TrainingScript : MonoBehaviour
 
 	public static void SetHero(HeroData h, int slot)
 	{
-		Transform transform = GameObject.Find("Canvas").transform;
-		Transform trainingGroundsButton = transform.transform.Find("ScrollRect").transform.Find("Background").transform.Find("TrainingGroundsButton").transform;
+		Transform canvas = GameObject.Find("Canvas").transform;
+		Transform trainingGroundsButton = canvas.transform.Find("ScrollRect").transform.Find("Background").transform.Find("TrainingGroundsButton").transform;
 		if (h != null)
 		{
 			// The hero is marked as training before the slot is assigned; RemoveHero clears this
@@ -246,7 +246,7 @@ public class TrainingScript : MonoBehaviour
 	{
 		// The cost grows sixfold per level: 5 times 6 to the power of level plus 5. Level 2 costs
 		// 5 times 6^7, which is 1,399,680.
-		return new IdleNumber(Math.Pow(6.0, (double)(level + 5)) * 5.0);
+		return new IdleNumber(Math.Pow(6.0, level + 5) * 5.0);
 	}
 
 	public void ClickHero(int index)
@@ -266,9 +266,9 @@ public class TrainingScript : MonoBehaviour
 			}
 			TownScript.heroClicked = true;
 			// Hero has value
-			GameObject gameObject = (GameObject)Instantiate(Resources.Load("Characters/CharacterPanelPrefab"));
-			gameObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
-			gameObject.transform.GetComponent<HeroPanelScript>().SetData(h, -1);
+			GameObject heroPanel = (GameObject)Instantiate(Resources.Load("Characters/CharacterPanelPrefab"));
+			heroPanel.transform.SetParent(GameObject.Find("Canvas").transform, false);
+			heroPanel.transform.GetComponent<HeroPanelScript>().SetData(h, -1);
 			ClickClose();
 		}
 		else
@@ -291,32 +291,32 @@ public class TrainingScript : MonoBehaviour
 			// The TP shown at build time is saved so Update can tell when a hero has gained TP and
 			// rebuild the panel.
 			this.oldHero1TP = hero1.TP;
-			Transform transform = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero1").transform;
-			transform.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = hero1.sprites[7];
-			transform.Find("textClass").transform.GetComponent<Text>().text = "TP: " + hero1.TP;
-			transform.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + hero1.Level;
+			Transform hero1Panel = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero1").transform;
+			hero1Panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = hero1.sprites[7];
+			hero1Panel.Find("textClass").transform.GetComponent<Text>().text = "TP: " + hero1.TP;
+			hero1Panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + hero1.Level;
 		}
 		else
 		{
-			Transform transform2 = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero1").transform;
-			transform2.Find("Image").transform.Find("Image").transform.GetComponent<Image>().gameObject.SetActive(false);
-			transform2.Find("textClass").transform.GetComponent<Text>().text = "Hero";
-			transform2.Find("textLevel").transform.GetComponent<Text>().text = "Awaiting";
+			Transform hero1Panel = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero1").transform;
+			hero1Panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().gameObject.SetActive(false);
+			hero1Panel.Find("textClass").transform.GetComponent<Text>().text = "Hero";
+			hero1Panel.Find("textLevel").transform.GetComponent<Text>().text = "Awaiting";
 		}
 		if (hero2 != null)
 		{
 			this.oldHero2TP = hero2.TP;
-			Transform transform3 = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero2").transform;
-			transform3.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = hero2.sprites[4];
-			transform3.Find("textClass").transform.GetComponent<Text>().text = "TP: " + hero2.TP;
-			transform3.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + hero2.Level;
+			Transform hero2Panel = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero2").transform;
+			hero2Panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().sprite = hero2.sprites[4];
+			hero2Panel.Find("textClass").transform.GetComponent<Text>().text = "TP: " + hero2.TP;
+			hero2Panel.Find("textLevel").transform.GetComponent<Text>().text = "Lv. " + hero2.Level;
 		}
 		else
 		{
-			Transform transform4 = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero2").transform;
-			transform4.Find("Image").transform.Find("Image").transform.GetComponent<Image>().gameObject.SetActive(false);
-			transform4.Find("textClass").transform.GetComponent<Text>().text = "Hero";
-			transform4.Find("textLevel").transform.GetComponent<Text>().text = "Awaiting";
+			Transform hero2Panel = this.transform.Find("Frame").transform.Find("HeroPanel").transform.Find("Hero2").transform;
+			hero2Panel.Find("Image").transform.Find("Image").transform.GetComponent<Image>().gameObject.SetActive(false);
+			hero2Panel.Find("textClass").transform.GetComponent<Text>().text = "Hero";
+			hero2Panel.Find("textLevel").transform.GetComponent<Text>().text = "Awaiting";
 		}
 	}
 
