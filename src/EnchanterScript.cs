@@ -61,10 +61,8 @@ public class EnchanterScript : MonoBehaviour {
 
     public static void Enchant(Item i)
     {
-        // The old affixes are saved crosswise: prefix holds the old suffix and suffix the old
-        // prefix, and the check below compares them the same crosswise way.
-        string prefix = i._suffix;
-        string suffix = i._prefix;
+        string oldSuffix = i._suffix;
+        string oldPrefix = i._prefix;
         if (i.type == 1)
         {
             // One affix is always rerolled, chosen evenly; for weapons the other one is also
@@ -101,7 +99,7 @@ public class EnchanterScript : MonoBehaviour {
         i.rarity = 1;
         // Rerolls when both affixes came out unchanged, so an enchant always alters at least one
         // of them; this recursion repeats until they differ.
-        if (suffix == i._prefix && prefix == i._suffix)
+        if (oldPrefix == i._prefix && oldSuffix == i._suffix)
         {
             Enchant(i);
         }
@@ -109,8 +107,8 @@ public class EnchanterScript : MonoBehaviour {
 
     void SetItems()
     {
-        Transform scroll1 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View").transform.Find("Grid").transform;
-        Transform scroll2 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View2").transform.Find("Grid").transform;
+        Transform grid1 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View").transform.Find("Grid").transform;
+        Transform grid2 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View2").transform.Find("Grid").transform;
 
         int scrollCounter = -1;
         foreach (Item i in InventoryScript.inventory)
@@ -131,9 +129,9 @@ public class EnchanterScript : MonoBehaviour {
                 // Items go to the two grids in turn, even counts into the first grid and odd
                 // counts into the second.
                 if (scrollCounter % 2 == 0)
-                    scrollItem.transform.SetParent(scroll1, false);
+                    scrollItem.transform.SetParent(grid1, false);
                 else
-                    scrollItem.transform.SetParent(scroll2, false);
+                    scrollItem.transform.SetParent(grid2, false);
             }
         }
     }

@@ -92,7 +92,7 @@ public class JewelerScript : MonoBehaviour
     public static int MaxUpgradeLevel()
     {
         // Level 4 gives 4 * 2 + (int)(4^1.5) = 8 + 8 = 16 as the highest bonus level.
-        return BuilderScript.JewelerLevel * 2 + (int)Mathf.Pow((float)BuilderScript.JewelerLevel,1.5f);
+        return BuilderScript.JewelerLevel * 2 + (int)Mathf.Pow(BuilderScript.JewelerLevel,1.5f);
     }
 
     /// <summary>
@@ -112,42 +112,42 @@ public class JewelerScript : MonoBehaviour
 
     void SetItems()
     {
-        Transform parent = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View").transform.Find("Grid").transform;        
-        Transform parent2 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View2").transform.Find("Grid").transform;
+        Transform grid1 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View").transform.Find("Grid").transform;        
+        Transform grid2 = transform.Find("Frame").transform.Find("InventoryPanel").transform.Find("Scroll View2").transform.Find("Grid").transform;
         // Starting at -1 makes the first row index 0. Even rows go to the left grid and odd rows
         // to the right, so the two columns alternate across inventory and equipped items.
         int itemsAdded = -1;
-        foreach (Item entity in InventoryScript.inventory)
+        foreach (Item item in InventoryScript.inventory)
         {
-            if (entity.type == 500)
+            if (item.type == (int)ItemType.rune)
             {
-                if (entity.bonusLevel + 1 <= MaxUpgradeLevel())
+                if (item.bonusLevel + 1 <= MaxUpgradeLevel())
                 {
                     // For "max", an item already at the cap is left out because it has no levels
                     // left to buy.
-                    if (!(interval == 0 && entity.bonusLevel == MaxUpgradeLevel()))
+                    if (!(interval == 0 && item.bonusLevel == MaxUpgradeLevel()))
                     {
                         // Inventory items are listed only if the chosen step fits under the cap;
                         // equipped items below skip this check and only need room for one level.
-                        if (entity.bonusLevel + interval <= MaxUpgradeLevel())
+                        if (item.bonusLevel + interval <= MaxUpgradeLevel())
                         {
                             hasItems = true;
                             itemsAdded++;
                             GameObject temp = Instantiate<GameObject>(ItemListScript.ListItemObject());
-                            temp.transform.Find("Text").transform.GetComponent<Text>().text = "" + entity.Name() + " ~ " + intervalCost(entity, interval).StringVersionC();
-                            temp.transform.Find("Text").transform.GetComponent<Text>().color = entity.TextColor();
-                            temp.transform.Find("Image").transform.GetComponent<Image>().sprite = entity.Image();
-                            temp.transform.Find("Image").transform.GetComponent<Image>().color = entity.SpriteColor();
+                            temp.transform.Find("Text").transform.GetComponent<Text>().text = "" + item.Name() + " ~ " + intervalCost(item, interval).StringVersionC();
+                            temp.transform.Find("Text").transform.GetComponent<Text>().color = item.TextColor();
+                            temp.transform.Find("Image").transform.GetComponent<Image>().sprite = item.Image();
+                            temp.transform.Find("Image").transform.GetComponent<Image>().color = item.SpriteColor();
 
-                            temp.transform.GetComponent<ListItemScript>().SetItem(entity, 6);
+                            temp.transform.GetComponent<ListItemScript>().SetItem(item, 6);
                             if (itemsAdded%2 == 0)
                             {
-                                temp.transform.SetParent(parent, false);
+                                temp.transform.SetParent(grid1, false);
                             }
                             else
                             {
 
-                                temp.transform.SetParent(parent2, false);
+                                temp.transform.SetParent(grid2, false);
                             }
                         }
                     }
@@ -157,30 +157,30 @@ public class JewelerScript : MonoBehaviour
         }
         foreach (HeroData h in PrimaryData.AllHeroesList())
         {
-            foreach (Item entity in h.AllEquipment())
+            foreach (Item item in h.AllEquipment())
             {
-                if (entity.type == 500)
+                if (item.type == (int)ItemType.rune)
                 {
-                    if (entity.bonusLevel + 1 <= MaxUpgradeLevel())
+                    if (item.bonusLevel + 1 <= MaxUpgradeLevel())
                     {
                         hasItems = true;
                         itemsAdded++;
                         GameObject temp = Instantiate<GameObject>(ItemListScript.ListItemObject());
                         // "(E)" marks items a hero has equipped, so they can be told apart from
                         // inventory items.
-                        temp.transform.Find("Text").transform.GetComponent<Text>().text = "" + entity.Name() + "(E) ~ " + intervalCost(entity, interval).StringVersionC();
-                        temp.transform.Find("Text").transform.GetComponent<Text>().color = entity.TextColor();
-                        temp.transform.Find("Image").transform.GetComponent<Image>().sprite = entity.Image();
-                        temp.transform.Find("Image").transform.GetComponent<Image>().color = entity.SpriteColor();
+                        temp.transform.Find("Text").transform.GetComponent<Text>().text = "" + item.Name() + "(E) ~ " + intervalCost(item, interval).StringVersionC();
+                        temp.transform.Find("Text").transform.GetComponent<Text>().color = item.TextColor();
+                        temp.transform.Find("Image").transform.GetComponent<Image>().sprite = item.Image();
+                        temp.transform.Find("Image").transform.GetComponent<Image>().color = item.SpriteColor();
 
-                        temp.transform.GetComponent<ListItemScript>().SetItem(entity, 6);
+                        temp.transform.GetComponent<ListItemScript>().SetItem(item, 6);
                         if (itemsAdded % 2 == 0)
                         {
-                            temp.transform.SetParent(parent, false);
+                            temp.transform.SetParent(grid1, false);
                         }
                         else
                         {
-                            temp.transform.SetParent(parent2, false);
+                            temp.transform.SetParent(grid2, false);
                         }
                     }
                 }
