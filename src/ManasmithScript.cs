@@ -11,7 +11,7 @@ public class ManasmithScript : MonoBehaviour
     {
         // Gold grows as 3 to the power of level^0.97 / 3 * tier / 2; level 10, tier 2 gives about
         // 50000 * 3^3.1, roughly 1.5 million.
-        return new IdleNumber((50000) * System.Math.Pow(3, (float)(System.Math.Pow(item.itemLevel, .97) / 3 * item.tier / 2)));
+        return new IdleNumber(50000 * System.Math.Pow(3, (float)(System.Math.Pow(item.itemLevel, .97) / 3 * item.tier / 2)));
     }
     public static IdleNumber TimeManaUpgradeCost(Item item)
     {
@@ -26,21 +26,19 @@ public class ManasmithScript : MonoBehaviour
         // list reflects current items.
         Destroy(GameObject.Find("ManasmithPrefab(Clone)").gameObject);
         TownScript.objectClicked = true;
-        GameObject prefab = (GameObject)Instantiate(Resources.Load("ManasmithPrefab"));
-        prefab.transform.SetParent(GameObject.Find("Canvas").transform,false);
+        GameObject panel = (GameObject)Instantiate(Resources.Load("ManasmithPrefab"));
+        panel.transform.SetParent(GameObject.Find("Canvas").transform,false);
     }
 
     void SetItems()
     {
-        int n = -1;
         foreach (Item i in InventoryScript.inventory)
         {
-            // Types 600, 500, 601, 1000 and 8 are never listed; tier 5 items are at the top and
-            // excluded.
-            if (i.type != 600 && i.type != 500 && i.type != 601 && i.type != 1000 && i.type != 8 && i.tier < 5 && i.bonusLevel >= RequiredBonusLevel(i.tier))
+            // Consumables, runes, disabled items, skill gems (type 1000) and shards are never
+            // listed; tier 5 items are at the top and excluded.
+            if (i.type != (int)Item.TYPE.CONSUMABLE && i.type != (int)ItemType.rune && i.type != (int)Item.TYPE.DISABLED && i.type != 1000 && i.type != (int)ItemType.shard && i.tier < 5 && i.bonusLevel >= RequiredBonusLevel(i.tier))
             {
                 hasItems = true;
-                n++;
                 AddItem(i, false);
             }
         }
@@ -49,10 +47,9 @@ public class ManasmithScript : MonoBehaviour
         {
             foreach (Item i in h.AllEquipment())
             {
-                if (i.type != 600 && i.type != 601 && i.type != 1000 && i.type != 500 && i.type != 8 && i.tier < 5 && i.bonusLevel >= RequiredBonusLevel(i.tier))
+                if (i.type != (int)Item.TYPE.CONSUMABLE && i.type != (int)Item.TYPE.DISABLED && i.type != 1000 && i.type != (int)ItemType.rune && i.type != (int)ItemType.shard && i.tier < 5 && i.bonusLevel >= RequiredBonusLevel(i.tier))
                 {
                     hasItems = true;
-                    n++;
                     AddItem(i, true);
                 }
             }
@@ -108,29 +105,29 @@ public class ManasmithScript : MonoBehaviour
             liPrefab = ItemListScript.ListItemObject();
         }
 
-        GameObject ILI = Instantiate(liPrefab);
+        GameObject row = Instantiate(liPrefab);
 
 
         if (Equipped)
         {
-            ILI.transform.Find("Text").transform.GetComponent<Text>().text = i.Name() + "(E)";
+            row.transform.Find("Text").transform.GetComponent<Text>().text = i.Name() + "(E)";
         } else
         {
-            ILI.transform.Find("Text").transform.GetComponent<Text>().text = i.Name();
+            row.transform.Find("Text").transform.GetComponent<Text>().text = i.Name();
         }
 
 
-        ILI.transform.Find("Text").transform.GetComponent<Text>().text += " " + ManasmithScript.UpgradeCost(i).StringVersionC() + " GP, " + ManasmithScript.TimeManaUpgradeCost(i).StringVersionC() + " TM";
+        row.transform.Find("Text").transform.GetComponent<Text>().text += " " + ManasmithScript.UpgradeCost(i).StringVersionC() + " GP, " + ManasmithScript.TimeManaUpgradeCost(i).StringVersionC() + " TM";
 
 
 
-        ILI.transform.Find("Text").transform.GetComponent<Text>().color = i.TextColor();
-        ILI.transform.Find("Image").transform.GetComponent<Image>().sprite = i.Image();
-        ILI.transform.Find("Image").transform.GetComponent<Image>().color = i.SpriteColor();
+        row.transform.Find("Text").transform.GetComponent<Text>().color = i.TextColor();
+        row.transform.Find("Image").transform.GetComponent<Image>().sprite = i.Image();
+        row.transform.Find("Image").transform.GetComponent<Image>().color = i.SpriteColor();
 
         // Mode 9 tells the list item it belongs to the Manasmith list.
-        ILI.transform.GetComponent<ListItemScript>().SetItem(i, 9);
-        ILI.transform.SetParent(grid, false);
+        row.transform.GetComponent<ListItemScript>().SetItem(i, 9);
+        row.transform.SetParent(grid, false);
     }
 
 
