@@ -66,11 +66,8 @@ public class ItemListScript : MonoBehaviour
             
             // Grouping only runs when storage starts with a type 600 or 601 item, or for location
             // 11; otherwise every item gets its own row below.
-            if ((Location == 5 && (inventory[0].type == 600 || inventory[0].type == 601)) || Location == 11)
+            if ((Location == 5 && (inventory[0].type == (int)Item.TYPE.CONSUMABLE || inventory[0].type == (int)Item.TYPE.DISABLED)) || Location == 11)
             {
-                // This ordering is never used; grouping and paging below walk the unsorted
-                // inventory, so rows appear in inventory order.
-                IEnumerable<Item> sorted = inventory.OrderBy(x => x.Name());
                 List<Item> list = new List<Item>();
                 List<int> counts = new List<int>();
                 for (int i = 0; i < inventory.Count; i++)
@@ -80,7 +77,7 @@ public class ItemListScript : MonoBehaviour
                     {
                         if (list[j].Name() == inventory[i].Name())
                         {
-                            if (inventory[i].type == 600 || inventory[i].type == 601)
+                            if (inventory[i].type == (int)Item.TYPE.CONSUMABLE || inventory[i].type == (int)Item.TYPE.DISABLED)
                             {
                                 counts[j]++;
                                 has = true;
