@@ -195,7 +195,7 @@ public class StoryScript : MonoBehaviour
 		switch(storyNumber)
 		{
 			case INTRO_STORY:
-				texts.Add("Hah!  I've found you!  ... You're surely disoriented, but please do not be alarmed.  All will be explained, in due time.");;
+				texts.Add("Hah!  I've found you!  ... You're surely disoriented, but please do not be alarmed.  All will be explained, in due time.");
 				texts.Add("My name is Dementhos, and I am the Wizard of Dimension.  My unique talents allow me to traverse dimensional rifts, at will.  At times, I do so for entertainment.  This time, however, I have done it out of necessity.");
 				texts.Add("One of the dimensions I travel houses a land called Figaro, which has been overrun with foes immune to my magic.  Heroes of Figaro have not the strength to handle these evils.  It is too late...");
 				texts.Add("This is where you come in!  The rift travel has likely impeded your memory, so I'll fill you in.  YOU are the Wizard of Time.  While I may travel to distant worlds - YOU have the Time Wizard's Wheel, and the ability to change history.");
@@ -444,10 +444,10 @@ public class StoryScript : MonoBehaviour
 
 	public void ClickAlternateTimeline2()
 	{
-		int num = IdleTime.SeasonalTimelineNumber();
+		int seasonalTimeline = IdleTime.SeasonalTimelineNumber();
 
 		// The seasonal timeline can end while the screen is open, so it is checked again on click.
-		if(num < 0)
+		if(seasonalTimeline < 0)
 		{
 			TextScript.ShowTempLabel("Timeline is no longer available!", 1f);
 			return;
@@ -460,9 +460,9 @@ public class StoryScript : MonoBehaviour
 		transform.Find("DropdownA").gameObject.SetActive(false);
 		transform.Find("DropdownB").gameObject.SetActive(false);
 
-		AlternateTimeline.timelineA = new AlternateTimeline(num);
+		AlternateTimeline.timelineA = new AlternateTimeline(seasonalTimeline);
 		AlternateTimeline.timelineB = null;
-		AlternateTimeline.currentTimelineA = num;
+		AlternateTimeline.currentTimelineA = seasonalTimeline;
 		// The seasonal choice uses a single modifier; B is cleared.
 		AlternateTimeline.currentTimelineB = 0;
 
@@ -569,26 +569,26 @@ public class StoryScript : MonoBehaviour
 			NestScript.Heroes = new List<HeroData>();
 
 			//Count the unlocked creature types
-			int numFights = 0;
+			int creatureKinds = 0;
 
 			if(ForestScript.unlocked)
 			{
-				numFights++;
+				creatureKinds++;
 			}
 
 			if(GraveyardScript.unlocked)
 			{
-				numFights++;
+				creatureKinds++;
 			}
 
 			if(FactoryScript.Unlocked)
 			{
-				numFights++;
+				creatureKinds++;
 			}
 
 			if(NestScript.unlocked)
 			{
-				numFights++;
+				creatureKinds++;
 			}
 
 			// The old party goes too, so timeline 12's single slot leaves a one-hero party.
@@ -602,17 +602,17 @@ public class StoryScript : MonoBehaviour
 				//Create a random new hero
 				HeroData h = HeroData.RandomHero(1, true);
 
-				// Picks 0 for a plain hero, or one of the first numFights creature kinds. The
+				// Picks 0 for a plain hero, or one of the creatureKinds unlocked kinds. The
 				// cases assume unlocking goes forest, graveyard, factory, nest.
-				int chance = PrimaryData.Rand.Next(numFights + 1);
+				int kind = PrimaryData.Rand.Next(creatureKinds + 1);
 
 				// Timeline 2 forces every slot to be a beast.
 				if(AlternateTimeline.HasTimeline(2))
 				{
-					chance = 1;
+					kind = 1;
 				}
 
-				switch(chance)
+				switch(kind)
 				{
 				case 0: //Nothin'
 					h = HeroData.RandomHero(1, true);
