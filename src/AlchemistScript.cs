@@ -26,8 +26,8 @@ public class AlchemistScript : MonoBehaviour {
 		
 		// The old prefab is destroyed and a fresh one is built so the screen starts over with no
 		// picked items and the default cost.
-		GameObject ItemFolderObject = (GameObject)Instantiate(Resources.Load("AlchemistPrefab"));
-		ItemFolderObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
+		GameObject panel = (GameObject)Instantiate(Resources.Load("AlchemistPrefab"));
+		panel.transform.SetParent(GameObject.Find("Canvas").transform, false);
 	}
 
 	public static void Close() {
@@ -132,7 +132,7 @@ public class AlchemistScript : MonoBehaviour {
 	}
 
 	private bool ItemIsEpicOrLegendary(Item i) {
-		return i.rarity == 2 || i.rarity == 3;
+		return i.rarity == (int)ItemRarity.epic || i.rarity == (int)ItemRarity.legendary;
 	}
 
 	// Returns NULL if items are wrong or same AND if new item does not exist
@@ -143,7 +143,7 @@ public class AlchemistScript : MonoBehaviour {
 			return null;
 		
 		/* TABLETS OF POWER -> TABLET OF ASCENSION */
-		if (i1.type == 601 && i1.Name() == i2.Name() && i1.Name() == i3.Name() && i1.tier == i2.tier && i1.tier == i3.tier) {
+		if (i1.type == (int)Item.TYPE.DISABLED && i1.Name() == i2.Name() && i1.Name() == i3.Name() && i1.tier == i2.tier && i1.tier == i3.tier) {
 			// Three identical tablets of one tier give the same tablet one tier higher, e.g. three
 			// tier 2 tablets give one tier 3 tablet.
 			return new Item(i1._name, string.Empty, string.Empty, Color.white, (int)Item.TYPE.DISABLED, 0) { tier = i1.tier + 1 };
@@ -307,21 +307,21 @@ public class AlchemistScript : MonoBehaviour {
 		if (i1.type == i2.type && i1.type == i3.type) { //Check if all 3 items have the same type
 
 			// Any rarity 2 item blocks prefix and suffix merging.
-			if (i1.rarity == 2 || i2.rarity == 2 || i3.rarity == 2)//If any of the items are of rarity 2, resulting item should stay the same/useless
+			if (i1.rarity == (int)ItemRarity.epic || i2.rarity == (int)ItemRarity.epic || i3.rarity == (int)ItemRarity.epic)//If any of the items are of rarity 2, resulting item should stay the same/useless
 				return null;
 			
 			// Rebuilding each item from its name and type checks rarity again apart from the saved
 			// rarity field.
 			Item temp = new Item(i1._name, string.Empty, string.Empty, Color.white, i1.type, 0);
-			if (temp.rarity == 2) //Just in case they copied and changed the legit item save
+			if (temp.rarity == (int)ItemRarity.epic) //Just in case they copied and changed the legit item save
 				return null;
 			
 			temp = new Item(i2._name, string.Empty, string.Empty, Color.white, i2.type, 0);
-			if (temp.rarity == 2) //Just in case they copied and changed the legit item save
+			if (temp.rarity == (int)ItemRarity.epic) //Just in case they copied and changed the legit item save
 				return null;
 			
 			temp = new Item(i3._name, string.Empty, string.Empty, Color.white, i3.type, 0);
-			if (temp.rarity == 2) //Just in case they copied and changed the legit item save
+			if (temp.rarity == (int)ItemRarity.epic) //Just in case they copied and changed the legit item save
 				return null;
 			
 			temp = null;
@@ -450,12 +450,12 @@ public class AlchemistScript : MonoBehaviour {
 
 		// Inventory candidates are tablets below tier 5, Mega-Boost Jewels and unusable
 		// consumables; items kept by the player or already in a slot are never offered.
-		List<Item> list = InventoryScript.inventory.Where(x => (x.type == 601 && x.tier < 5 || x._name == "Mega-Boost Jewel" || x.consumableNotUseable) && !ItemAlreadySet(x) && !x.MarkedToKeep).ToList();
+		List<Item> list = InventoryScript.inventory.Where(x => (x.type == (int)Item.TYPE.DISABLED && x.tier < 5 || x._name == "Mega-Boost Jewel" || x.consumableNotUseable) && !ItemAlreadySet(x) && !x.MarkedToKeep).ToList();
 
 		foreach (Item j in InventoryScript.inventory) {
 			// Inventory gear is offered when it has a prefix or suffix or rarity 2 or 3 (type 500
 			// excepted), and only while no skill gem is attached.
-			if (j._prefix != string.Empty || j._suffix != string.Empty || (j.rarity == 2 || j.rarity == 3) && j.type != 500) {
+			if (j._prefix != string.Empty || j._suffix != string.Empty || (j.rarity == (int)ItemRarity.epic || j.rarity == (int)ItemRarity.legendary) && j.type != (int)ItemType.rune) {
 				if (!j.MarkedToKeep && !ItemAlreadySet(j) && j.AttachedSkillGem == string.Empty)
 					list.Add (j);
 			}
@@ -463,7 +463,7 @@ public class AlchemistScript : MonoBehaviour {
 
 		// Storage adds only tablets below tier 5 and unusable consumables, never gear or jewels.
 		foreach (Item i in StorageScript.inventory) {
-			if (i.type == 601 && i.tier < 5 || i.consumableNotUseable) {
+			if (i.type == (int)Item.TYPE.DISABLED && i.tier < 5 || i.consumableNotUseable) {
 				if (!ItemAlreadySet(i) && !i.MarkedToKeep)
 					list.Add (i);
 			}
