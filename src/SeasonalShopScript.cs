@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class SeasonalShopScript : MonoBehaviour {
 
-	public SeasonalShopScript()
-	{
-		
-	}
-	
 	public void ClickButton(int index)
 	{
 		switch (index)
@@ -133,11 +128,11 @@ public class SeasonalShopScript : MonoBehaviour {
 		}
 	}
 	
-	void BuyCharacter(int x)
+	void BuyCharacter(int boss)
 	{
-		// x 1 costs 10000, x 2 costs 50000. Ownership is checked before funds, so an owned hero
-		// returns silently with no message.
-		if (x == 1)
+		// Boss 1 costs 10000, boss 2 costs 50000. Ownership is checked before funds, so an owned
+		// hero returns silently with no message.
+		if (boss == 1)
 		{
 			if (AlternateTimeline.HasTimeline(1000))
 			{//Buying Halloween's cool job character
@@ -202,12 +197,11 @@ public class SeasonalShopScript : MonoBehaviour {
 			
 			TownScript.SetResourceTextGlobal();
 			TownScript.objectClicked = false;
-			// The shop closes after a successful unlock and also after an early failure's
-			// fall-through never happens; the returns above leave it open. objectClicked is
-			// cleared first so the town accepts clicks again.
+			// The shop closes after an unlock, or when no seasonal timeline is active; the returns
+			// above leave it open. objectClicked is cleared first so the town accepts clicks again.
 			Destroy(gameObject);
 		}
-		else if (x == 2)
+		else if (boss == 2)
 		{
 			if(AlternateTimeline.HasTimeline(1000))
 			{//Buying Halloween's boss that doesn't have a cool job
