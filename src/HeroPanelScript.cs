@@ -77,15 +77,15 @@ public class HeroPanelScript : MonoBehaviour
 		}
 		PrimaryData._gold.SubtractNumber(cost);
 		heroes.Add(hero);
-		int c = PrimaryData.unlockedHeroClasses.IndexOf(hero.classNum);
-		if (c < 0)
+		int classIndex = PrimaryData.unlockedHeroClasses.IndexOf(hero.classNum);
+		if (classIndex < 0)
 		{
 			PrimaryData.unlockedHeroClasses.Add(hero.classNum);
 			PrimaryData.unlockedHeroLevels.Add(hero.Level);
 		}
 		else
 		{
-			PrimaryData.unlockedHeroLevels[c] = Math.Max(PrimaryData.unlockedHeroLevels[c], hero.Level);
+			PrimaryData.unlockedHeroLevels[classIndex] = Math.Max(PrimaryData.unlockedHeroLevels[classIndex], hero.Level);
 		}
 		visitors[tavernIndex] = null;
 		// The first recruit of the tutorial blocks the tavern again, so its Close points to the Map.

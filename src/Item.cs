@@ -60,9 +60,9 @@ public class Item
 		this.type = type;
 		this.itemLevel = itemLevel;
 		if (Array.IndexOf(LegendaryNames, name) >= 0)
-			rarity = 3;
+			rarity = (int)ItemRarity.legendary;
 		else if (Array.IndexOf(EpicNames, name) >= 0)
-			rarity = 2;
+			rarity = (int)ItemRarity.epic;
 		else if (prefix != string.Empty || suffix != string.Empty)
 			rarity = 1;
 		consumableNotUseable = Array.IndexOf(Materials, name) >= 0;
@@ -96,8 +96,8 @@ public class Item
 		switch (rarity)
 		{
 		case 1: return new Color(0.4f, 0.7f, 1f);
-		case 2: return new Color(0.7f, 0.4f, 1f);
-		case 3: return new Color(1f, 0.6f, 0.1f);
+		case (int)ItemRarity.epic: return new Color(0.7f, 0.4f, 1f);
+		case (int)ItemRarity.legendary: return new Color(1f, 0.6f, 0.1f);
 		default: return Color.white;
 		}
 	}
